@@ -90,6 +90,7 @@ namespace NEO2G_programmer
                 this.Font = new Font("Tahoma", 9);
                 InitializeComponent();
                 LogDefaultInformation();
+                NEO2G_programmer.Language.LanguageFile.CopyDefaultLanguageFiles();
                 CheckProgrammerLanguage();
                 NEO2G_programmer.Language.Language.SetLanguage();
                 TranslateMainWindow();

@@ -49,9 +49,9 @@ namespace NEO2G_programmer.NEOControl
                 myTableView.BackColor = BackColor;
 
 
-                // A table with an UNDEFINED access level takes the level of its tab. This
+                // A table with no (NONE) access level takes the level of its tab. This
                 // assignment changes the configuration object itself.
-                if (aTable.AccessLevel == NEOProgrammerConfiguration.ProgrammerDataTables.ParameterAccessType.UNDEFINED)
+                if (aTable.AccessLevel == Utilities.PassWord.AccessRightType.NONE)
                 {
                     aTable.AccessLevel = newTab.AccessLevel;
 

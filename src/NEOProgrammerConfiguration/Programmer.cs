@@ -9,6 +9,9 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
 
     class Programmer
     {
+        // The level the parsers give for "*" (grid) and for a left-out level (vertical).
+        public enum PC_ParameterTable { grid = -3, vertical = -2 }
+
         public string myfileName;
         public bool valid;     // True if file it legal
         private string commentPrefix;
@@ -314,7 +317,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                                 ProgrammerDataParameters newParameter = new ProgrammerDataParameters();
                                 readPos = 0;
                                 ProgrammerDataParameters.UseReadData resultEnum = newParameter.ReadData(ref line, rowCnt, ref readPos);
-                                if (resultEnum == ProgrammerDataParameters.UseReadData.OK)
+                                if (resultEnum == ProgrammerDataParameters.UseReadData.USE)
                                 {
                                     if (!myData.AddParameter(ref newParameter))
                                     {
