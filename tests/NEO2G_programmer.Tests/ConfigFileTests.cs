@@ -1,0 +1,141 @@
+using System.IO;
+using System.Linq;
+using NEO2G_programmer.NEO;
+using Xunit;
+
+namespace NEO2G_programmer.Tests
+{
+    // NEO records the last file in the settings: shared state with the other settings tests.
+    [Collection("Settings")]
+    public class ConfigFileTests
+    {
+        static string TempFile()
+        {
+            Directory.CreateDirectory(Utilities.Persistent.GetAppDataPath());
+            return Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".novo");
+        }
+
+        // A file with an item of every type, a block with members and a comment, written by NEO2G.
+        static string WriteSample()
+        {
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            NEO2G n = neo.myNEO2G;
+            ConfigDataUInt32 u = new ConfigDataUInt32();
+            u.SetUpData(1, 1, -2, false, 3, 0);
+            u.val = 70000;
+            ConfigDataSInt32 s = new ConfigDataSInt32();
+            s.SetUpData(1, 2, 0, false, 3, 0);
+            s.val = -5;
+            ConfigDataBool b = new ConfigDataBool();
+            b.SetUpData(1, 3, 0, false, 3, true, true);
+            ConfigDataString t = new ConfigDataString();
+            t.SetUpData(1, 4, 0, false, 3, 8, "");
+            t.val = "abc";
+            ConfigDataRTC r = new ConfigDataRTC();
+            r.SetUpData(1, 5, 0, false, 3, "");
+            r.val = "2024-02-03T04:05:06";
+            ConfigDataFloat f = new ConfigDataFloat();
+            f.SetUpData(1, 6, 0, false, 3, 0);
+            f.val = 1.5f;
+            foreach (ConfigDataLev item in new ConfigDataLev[] { u, s, b, t, r, f })
+            {
+                n.AddConfigData(item);
+            }
+            ConfigDataBlock block = new ConfigDataBlock(2, 2);
+            block.parameterGroup = 3;
+            block.blockNumber = 9;
+            block.DefineParameter(1, ConfigDataTop.ConfigItemType.UINT);
+            block.DefineParameter(2, ConfigDataTop.ConfigItemType.STRING, 4);
+            block.SetData(1, 1, 11u);
+            block.SetData(2, 1, 22u);
+            block.SetData(1, 2, "x");
+            block.SetData(2, 2, "yz");
+            n.AddConfigData(ref block);
+            n.myConfigData.SetVersion(1, 2);
+
+            string file = TempFile();
+            Assert.True(neo.SaveNEO2G(file));
+            File.AppendAllText(file, "# a comment\r\n");
+            return file;
+        }
+
+        static ConfigDataTop Find(NEO.NEO neo, ushort l1, ushort l2, short l3)
+        {
+            ConfigDataTop found = null;
+            Assert.True(neo.myNEO2G.FindConfigData(l1, l2, l3, ref found));
+            return found;
+        }
+
+        [Fact]
+        public void LoadSaveLoadKeepsValues()
+        {
+            string file = WriteSample();
+            NEO.NEO first = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            Assert.True(first.LoadNEO2G(file));
+            Assert.Equal(file, first.FileName);
+            string again = TempFile();
+            Assert.True(first.SaveNEO2G(again));
+
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            Assert.True(neo.LoadNEO2G(again));
+            Assert.Equal(70000u, ((ConfigDataUInt32)Find(neo, 1, 1, -2)).val);
+            Assert.Equal(-5, ((ConfigDataSInt32)Find(neo, 1, 2, 0)).val);
+            Assert.True(((ConfigDataBool)Find(neo, 1, 3, 0)).val);
+            Assert.Equal("abc", ((ConfigDataString)Find(neo, 1, 4, 0)).val);
+            Assert.Equal("2024-02-03T04:05:06", ((ConfigDataRTC)Find(neo, 1, 5, 0)).val);
+            Assert.Equal(1.5f, ((ConfigDataFloat)Find(neo, 1, 6, 0)).val);
+            ConfigDataBlock block = neo.myNEO2G.FindConfigBlockData(9);
+            Assert.Equal(22u, ((ConfigDataUInt32)block.blockItem[2, 1]).val);
+            Assert.Equal("yz", ((ConfigDataString)block.blockItem[2, 2]).val);
+            int major, minor;
+            neo.myNEO2G.myConfigData.GetVersion(out major, out minor);
+            Assert.Equal(new[] { 1, 2 }, new[] { major, minor });
+            Assert.Contains(first.myNEO2G.myConfigData.myData, d => d.dataType == ConfigDataTop.ConfigItemType.COMMENT);
+        }
+
+        // A scaled value shows divided by its factor and is written multiplied back.
+        [Fact]
+        public void ScaledValueIsWrittenMultipliedBack()
+        {
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            ConfigDataUInt32 u = new ConfigDataUInt32();
+            u.SetUpData(2, 1, 0, false, 3, 0);
+            u.val = 25;
+            u.scalingFactor = 10;
+            neo.myNEO2G.AddConfigData(u);
+            string file = TempFile();
+            Assert.True(neo.SaveNEO2G(file));
+            Assert.True(neo.LoadNEO2G(file));
+            Assert.Equal(250u, ((ConfigDataUInt32)Find(neo, 2, 1, 0)).val);
+        }
+
+        [Fact]
+        public void ChangedFileIsRefused()
+        {
+            string file = WriteSample();
+            string[] lines = File.ReadAllLines(file);
+
+            // Data changed after writing, its row checksum made right again: the file checksum fails.
+            int row = lines.ToList().FindIndex(l => l.StartsWith(":04000400030001000200"));
+            string changed = lines[row].Substring(1, lines[row].Length - 3).Replace("FFFFFFFB", "FFFFFFFC");
+            int sum = 0;
+            for (int i = 0; i < changed.Length; i += 2)
+            {
+                sum += int.Parse(changed.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
+            }
+            string[] dataChanged = (string[])lines.Clone();
+            dataChanged[row] = ":" + changed + ((-sum) & 0xFF).ToString("X2");
+            File.WriteAllLines(file, dataChanged);
+            Assert.False(new NEO.NEO(NEO.NEO.NEOType.NONE).LoadNEO2G(file));
+
+            // A row whose own checksum is wrong.
+            string[] rowBroken = (string[])lines.Clone();
+            rowBroken[row] = lines[row].Substring(0, lines[row].Length - 2) + "00";
+            File.WriteAllLines(file, rowBroken);
+            Assert.False(new NEO.NEO(NEO.NEO.NEOType.NONE).LoadNEO2G(file));
+
+            File.WriteAllLines(file, lines);
+            Assert.True(new NEO.NEO(NEO.NEO.NEOType.NONE).LoadNEO2G(file));
+        }
+    }
+}
