@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NEO2G_programmer.NEO;
+using NEO2G_programmer.NEOControl;
+using NEO2G_programmer.NEOProgrammerConfiguration;
+using NEO2G_programmer.Utilities;
+using Xunit;
+
+namespace NEO2G_programmer.Tests
+{
+    // Sets PassWord's access right: shared state with the other settings tests.
+    [Collection("Settings")]
+    public class ParameterTableViewTests
+    {
+        // Parameter file lines read by the parsers Programmer.Load uses, a configuration built in
+        // NEO2G, linked as MainForm links them, shown through ParameterTabView.SetInformation.
+        [Fact]
+        public void EditorsShowAndWriteConfiguration()
+        {
+            PassWord.TryPassword("");
+            int st = 0;
+            string line = "1:Main, 1";
+            ProgrammerDataTab tab = new ProgrammerDataTab();
+            Assert.True(tab.ReadData(ref line, 1, ref st));
+            foreach (string t in new[] { "1:Settings,1,LIST", "2:Zones,1,GRID" })
+            {
+                ProgrammerDataTables table = new ProgrammerDataTables();
+                line = t;
+                Assert.True(table.ReadData(ref line, 1, ref st));
+                tab.AddTable(table);
+            }
+            foreach (string r in new[] { "1.1:Slow,0", "1.2:Fast,1" })
+            {
+                ProgrammerDataListBoxRow row = new ProgrammerDataListBoxRow();
+                line = r;
+                Assert.True(row.ReadData(ref line, 1, ref st));
+                tab.AddListBoxRow(ref row);
+            }
+            foreach (string p in new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
+                "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4" })
+            {
+                ProgrammerDataParameters parameter = new ProgrammerDataParameters();
+                line = p;
+                Assert.Equal(ProgrammerDataParameters.UseReadData.USE, parameter.ReadData(ref line, 1, ref st));
+                tab.myTables.Single(x => x.ID == parameter.TableID).AddParameter(ref parameter);
+            }
+
+            // The configuration: built in NEO2G, saved and loaded back as File > Open loads it.
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            uint[] values = { 42, 1, 9 };
+            for (short l3 = 1; l3 <= 3; l3++)
+            {
+                ConfigDataUInt32 u = new ConfigDataUInt32();
+                u.SetUpData(3, 1, l3, false, 3, 0);
+                u.val = values[l3 - 1];
+                neo.myNEO2G.AddConfigData(u);
+            }
+            ConfigDataBlock block = new ConfigDataBlock(2, 2);
+            block.parameterGroup = 3;
+            block.blockNumber = 10;
+            block.DefineParameter(1, ConfigDataTop.ConfigItemType.UINT);
+            block.DefineParameter(2, ConfigDataTop.ConfigItemType.STRING, 4);
+            block.SetData(1, 1, 11u);
+            block.SetData(2, 1, 22u);
+            block.SetData(2, 2, "yz");
+            neo.myNEO2G.AddConfigData(ref block);
+            Directory.CreateDirectory(Persistent.GetAppDataPath());
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".novo");
+            Assert.True(neo.SaveNEO2G(file));
+            Assert.True(neo.LoadNEO2G(file));
+            NEO2G n = neo.myNEO2G;
+            block = n.FindConfigBlockData(10);
+            tab.myTables[1].SetSource(ref block);
+            foreach (ProgrammerDataParameters p in tab.myTables[0].myListParameters)
+            {
+                ConfigDataTop src = null;
+                n.FindConfigData((ushort)p.level1, (ushort)p.level2, (short)p.level3, ref src);
+                p.SetSource(ref src);
+            }
+
+            using (Form form = new Form())
+            {
+                ParameterTabView page = new ParameterTabView();
+                page.SetInformation(tab);
+                TabControl tabs = new TabControl();
+                tabs.TabPages.Add(page);
+                form.Controls.Add(tabs);
+                form.Show();
+                Application.DoEvents();
+
+                ParameterTableView view = (ParameterTableView)page.Controls[0];
+                TextBox speed = view.Controls.OfType<ParameterUNIT32TextBox>().Single();
+                ParameterComboBox mode = view.Controls.OfType<ParameterComboBox>().Single();
+                ParameterDataGridView grid = view.Controls.OfType<ParameterDataGridView>().Single();
+                Assert.Equal("42", speed.Text);
+                Assert.Equal("Fast", mode.Text);
+                Assert.DoesNotContain(view.Controls.OfType<Label>(), l => l.Text == "Secret");
+                Assert.Equal(new object[] { "Zone B", 22u, "yz" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Assert.Null(grid.Rows[0].Cells[2].Value);
+
+                speed.Text = "7";
+                speed.DataBindings[0].WriteValue();
+                grid.Rows[0].Cells[1].Value = 5u;
+                typeof(ParameterDataGridView).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+
+                ConfigDataTop data = null;
+                n.FindConfigData(3, 1, 1, ref data);
+                Assert.Equal(7u, ((ConfigDataUInt32)data).val);
+                Assert.Equal(5u, ((ConfigDataUInt32)block.blockItem[1, 1]).val);
+                Assert.Equal(22u, ((ConfigDataUInt32)block.blockItem[2, 1]).val);
+                Assert.Equal("yz", ((ConfigDataString)block.blockItem[2, 2]).val);
+                Assert.False(block.blockItem[1, 2].valid);
+            }
+        }
+    }
+}
