@@ -610,7 +610,7 @@ namespace NEO2G_programmer
                                             myCbd.DefineParameter(myTable.myGridColumnHeader[ix].level3, NEO.ConfigDataTop.ConfigItemType.BOOL);
                                             break;
                                         case NEOProgrammerConfiguration.ProgrammerDataParameters.ParameterDataType.FLOAT:
-                                            myCbd.DefineParameter(myTable.myGridColumnHeader[ix].level3, NEO.ConfigDataTop.ConfigItemType.BOOL);
+                                            myCbd.DefineParameter(myTable.myGridColumnHeader[ix].level3, NEO.ConfigDataTop.ConfigItemType.FLOAT);
                                             break;
                                         case NEOProgrammerConfiguration.ProgrammerDataParameters.ParameterDataType.RTC:
                                             myCbd.DefineParameter(myTable.myGridColumnHeader[ix].level3, NEO.ConfigDataTop.ConfigItemType.RTC);
@@ -696,7 +696,7 @@ namespace NEO2G_programmer
                                     if (myCbd.blockItem[level2, level3].dataType != NEO.ConfigDataTop.ConfigItemType.FLOAT)
                                     {
                                         reset = true;
-                                        myCbd.DefineParameter(level3, NEO.ConfigDataTop.ConfigItemType.BOOL);
+                                        myCbd.DefineParameter(level3, NEO.ConfigDataTop.ConfigItemType.FLOAT);
                                     }
                                     break;
                                 case NEOProgrammerConfiguration.ProgrammerDataParameters.ParameterDataType.RTC:

@@ -530,14 +530,14 @@ namespace NEO2G_programmer.NEO
         }
 
         /// <summary>
-        /// Fills column level3 in rows 1..nrOfItem with fresh cells of one type. Only strings take
-        /// the given length; the other types keep their own default.
+        /// Fills column level3 in the template row 0 and rows 1..nrOfItem with fresh cells of one
+        /// type. Only strings take the given length; the other types keep their own default.
         /// </summary>
         public bool DefineParameter(int level3, ConfigItemType itype, int lenght = 0)
         {
             int i = level3;
 
-            for (ushort j = 1; j <= nrOfItem; j++)
+            for (ushort j = 0; j <= nrOfItem; j++)
             {
                 switch (itype)
                 {
