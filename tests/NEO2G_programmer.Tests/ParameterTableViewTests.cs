@@ -39,8 +39,8 @@ namespace NEO2G_programmer.Tests
                 Assert.True(row.ReadData(ref line, 1, ref st));
                 tab.AddListBoxRow(ref row);
             }
-            foreach (string p in new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
-                "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4" })
+            foreach (string p in new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "3.1.4:Alarm,1,RW,BOOL", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
+                "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4", "10.0.3:Kind,2,RW,UINT,,LISTBOX,1" })
             {
                 ProgrammerDataParameters parameter = new ProgrammerDataParameters();
                 line = p;
@@ -58,14 +58,19 @@ namespace NEO2G_programmer.Tests
                 u.val = values[l3 - 1];
                 neo.myNEO2G.AddConfigData(u);
             }
-            ConfigDataBlock block = new ConfigDataBlock(2, 2);
+            ConfigDataBool alarm = new ConfigDataBool();
+            alarm.SetUpData(3, 1, 4, false, 3, true, true);
+            neo.myNEO2G.AddConfigData(alarm);
+            ConfigDataBlock block = new ConfigDataBlock(2, 3);
             block.parameterGroup = 3;
             block.blockNumber = 10;
             block.DefineParameter(1, ConfigDataTop.ConfigItemType.UINT);
             block.DefineParameter(2, ConfigDataTop.ConfigItemType.STRING, 4);
+            block.DefineParameter(3, ConfigDataTop.ConfigItemType.UINT);
             block.SetData(1, 1, 11u);
             block.SetData(2, 1, 22u);
             block.SetData(2, 2, "yz");
+            block.SetData(2, 3, 1u);
             neo.myNEO2G.AddConfigData(ref block);
             Directory.CreateDirectory(Persistent.GetAppDataPath());
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".novo");
@@ -81,14 +86,15 @@ namespace NEO2G_programmer.Tests
                 p.SetSource(ref src);
             }
 
+            // As in MainForm.SetupProgrammerUI, the page joins the tab control of a shown window.
             using (Form form = new Form())
             {
-                ParameterTabView page = new ParameterTabView();
-                page.SetInformation(tab);
                 TabControl tabs = new TabControl();
-                tabs.TabPages.Add(page);
                 form.Controls.Add(tabs);
                 form.Show();
+                ParameterTabView page = new ParameterTabView();
+                page.SetInformation(tab);
+                tabs.Controls.Add(page);
                 Application.DoEvents();
 
                 ParameterTableView view = (ParameterTableView)page.Controls[0];
@@ -97,8 +103,9 @@ namespace NEO2G_programmer.Tests
                 ParameterDataGridView grid = view.Controls.OfType<ParameterDataGridView>().Single();
                 Assert.Equal("42", speed.Text);
                 Assert.Equal("Fast", mode.Text);
+                Assert.True(view.Controls.OfType<ParameterCheckBox>().Single().Checked);
                 Assert.DoesNotContain(view.Controls.OfType<Label>(), l => l.Text == "Secret");
-                Assert.Equal(new object[] { "Zone B", 22u, "yz" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Assert.Equal(new object[] { "Zone B", 22u, "yz", 1u }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
                 Assert.Null(grid.Rows[0].Cells[2].Value);
 
                 speed.Text = "7";
@@ -112,6 +119,7 @@ namespace NEO2G_programmer.Tests
                 Assert.Equal(5u, ((ConfigDataUInt32)block.blockItem[1, 1]).val);
                 Assert.Equal(22u, ((ConfigDataUInt32)block.blockItem[2, 1]).val);
                 Assert.Equal("yz", ((ConfigDataString)block.blockItem[2, 2]).val);
+                Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[2, 3]).val);
                 Assert.False(block.blockItem[1, 2].valid);
             }
         }
