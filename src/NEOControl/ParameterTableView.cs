@@ -41,11 +41,17 @@ namespace NEO2G_programmer.NEOControl
         /// </summary>
         public void SetListInformation(ProgrammerDataTables table, ref List<ProgrammerDataTab.ListBoxType> listBoxes)
         {
-            if (!AddHeading(table)) return;
+            if (!AddHeading(table))
+            {
+                return;
+            }
             for (int i = 0; i < table.myListParameters.Count; i++)
             {
                 ProgrammerDataParameters p = table.myListParameters[i];
-                if (!PassWord.CanAccess(p.AccessLevel)) continue;
+                if (!PassWord.CanAccess(p.AccessLevel))
+                {
+                    continue;
+                }
                 if (p.dataType == DataType.H1 || p.dataType == DataType.H2)
                 {
                     AddRow(NewLabel(p.text, FontStyle.Bold), null);
@@ -57,23 +63,42 @@ namespace NEO2G_programmer.NEOControl
                 {
                     editor = p.dataType == DataType.MACROLIST ? (Control)new ParameterMacroBox(ref p, lb, Font) : new ParameterComboBox(ref p, lb, Font);
                 }
-                else switch (p.dataType)
+                else
                 {
-                    case DataType.BOOL:
-                        ConfigDataBool src = (ConfigDataBool)p.GetSource();
-                        editor = new ParameterCheckBox(p.accessType, ref src, Font);
-                        // Mono's binding, unlike .NET's, does not turn the bool into a CheckState and back.
-                        editor.DataBindings[0].Format += (sender, e) => { if (e.Value is bool) e.Value = (bool)e.Value ? CheckState.Checked : CheckState.Unchecked; };
-                        editor.DataBindings[0].Parse += (sender, e) => { if (e.Value is CheckState) e.Value = (CheckState)e.Value == CheckState.Checked; };
-                        break;
-                    case DataType.TEXT: editor = new ParameterTEXTTextbox(ref p, Font); break;
-                    case DataType.SINT: editor = new ParameterSINT32TextBox(ref p, Font); break;
-                    case DataType.UINT: editor = new ParameterUNIT32TextBox(ref p, Font); break;
-                    case DataType.FLOAT: editor = new ParameterFloatTextBox(ref p, Font); break;
-                    case DataType.RTC: editor = new ParameterRTCTextBox(ref p, Font); break;
-                    case DataType.HEX: editor = new ParameterHEX32TextBox(ref p, Font); break;
-                    case DataType.TIME: editor = new ParameterTIMETextBox(ref p, Font); break;
-                    case DataType.TIMEINTERVAL: editor = new ParameterTIMEINTERVALTextBox(ref p, Font); break;
+                    switch (p.dataType)
+                    {
+                        case DataType.BOOL:
+                            ConfigDataBool src = (ConfigDataBool)p.GetSource();
+                            editor = new ParameterCheckBox(p.accessType, ref src, Font);
+                            // Mono's binding, unlike .NET's, does not turn the bool into a CheckState and back.
+                            editor.DataBindings[0].Format += (sender, e) => { if (e.Value is bool) e.Value = (bool)e.Value ? CheckState.Checked : CheckState.Unchecked; };
+                            editor.DataBindings[0].Parse += (sender, e) => { if (e.Value is CheckState) e.Value = (CheckState)e.Value == CheckState.Checked; };
+                            break;
+                        case DataType.TEXT:
+                            editor = new ParameterTEXTTextbox(ref p, Font);
+                            break;
+                        case DataType.SINT:
+                            editor = new ParameterSINT32TextBox(ref p, Font);
+                            break;
+                        case DataType.UINT:
+                            editor = new ParameterUNIT32TextBox(ref p, Font);
+                            break;
+                        case DataType.FLOAT:
+                            editor = new ParameterFloatTextBox(ref p, Font);
+                            break;
+                        case DataType.RTC:
+                            editor = new ParameterRTCTextBox(ref p, Font);
+                            break;
+                        case DataType.HEX:
+                            editor = new ParameterHEX32TextBox(ref p, Font);
+                            break;
+                        case DataType.TIME:
+                            editor = new ParameterTIMETextBox(ref p, Font);
+                            break;
+                        case DataType.TIMEINTERVAL:
+                            editor = new ParameterTIMEINTERVALTextBox(ref p, Font);
+                            break;
+                    }
                 }
                 AddRow(NewLabel(p.text, FontStyle.Regular), editor);
             }
@@ -86,7 +111,10 @@ namespace NEO2G_programmer.NEOControl
         /// </summary>
         public void SetGridInformation(ProgrammerDataTables table, ref List<ProgrammerDataTab.ListBoxType> listBoxes)
         {
-            if (!AddHeading(table)) return;
+            if (!AddHeading(table))
+            {
+                return;
+            }
             ParameterDataGridView grid = new ParameterDataGridView(ref table);
             grid.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = table.myGridH1.text, ReadOnly = true });
             foreach (ProgrammerDataParameters h in table.myGridColumnHeader)
@@ -99,14 +127,20 @@ namespace NEO2G_programmer.NEOControl
                     combo.CellTemplate = new ListCell { DataSource = combo.DataSource, DisplayMember = combo.DisplayMember, ValueMember = combo.ValueMember };
                     col = combo;
                 }
-                else if (h.dataType == DataType.BOOL) col = new DataGridViewCheckBoxColumn();
+                else if (h.dataType == DataType.BOOL)
+                {
+                    col = new DataGridViewCheckBoxColumn();
+                }
                 else
                 {
                     // Set on the template, which the cells copy; Mono's cells ignore the column's ValueType.
                     col = new DataGridViewTextBoxColumn();
                     col.CellTemplate.ValueType = h.dataType == DataType.FLOAT ? typeof(float) : h.dataType == DataType.SINT ? typeof(int) :
                         h.dataType == DataType.UINT ? typeof(uint) : h.dataType == DataType.TIME ? typeof(DateTime) : typeof(string);
-                    if (h.dataType == DataType.TIME) col.DefaultCellStyle.Format = "HH:mm";
+                    if (h.dataType == DataType.TIME)
+                    {
+                        col.DefaultCellStyle.Format = "HH:mm";
+                    }
                 }
                 col.HeaderText = h.text;
                 col.ReadOnly = h.accessType == ProgrammerDataParameters.ParameterAccessType.READ;
@@ -124,7 +158,10 @@ namespace NEO2G_programmer.NEOControl
             }
             grid.DisableColumnSorting();
             // CalculateSize measures against the main form, which only exists in the running program.
-            if (Program.myMainForm != null) grid.CalculateSize();
+            if (Program.myMainForm != null)
+            {
+                grid.CalculateSize();
+            }
             AddRow(grid, null);
         }
 
@@ -151,7 +188,10 @@ namespace NEO2G_programmer.NEOControl
         /// </summary>
         private bool AddHeading(ProgrammerDataTables table)
         {
-            if (!PassWord.CanAccess(table.AccessLevel)) return false;
+            if (!PassWord.CanAccess(table.AccessLevel))
+            {
+                return false;
+            }
             AddRow(NewLabel(table.text, FontStyle.Bold | FontStyle.Underline), null);
             return true;
         }
@@ -169,8 +209,14 @@ namespace NEO2G_programmer.NEOControl
             int row = RowCount - 1;
             RowCount++;
             Controls.Add(left, 0, row);
-            if (right == null) SetColumnSpan(left, 2);
-            else Controls.Add(right, 1, row);
+            if (right == null)
+            {
+                SetColumnSpan(left, 2);
+            }
+            else
+            {
+                Controls.Add(right, 1, row);
+            }
         }
 
         /// <summary>
@@ -192,19 +238,36 @@ namespace NEO2G_programmer.NEOControl
             {
                 c = block.blockItem[level2, h.level3];
             }
-            if (c == null || !c.valid) return null;
+            if (c == null || !c.valid)
+            {
+                return null;
+            }
             switch (h.dataType)
             {
-                case DataType.BOOL: return ((ConfigDataBool)c).val;
-                case DataType.FLOAT: return ((ConfigDataFloat)c).val;
-                case DataType.SINT: return ((ConfigDataSInt32)c).val;
-                case DataType.TEXT: return ((ConfigDataString)c).val;
-                case DataType.RTC: return ((ConfigDataRTC)c).val;
+                case DataType.BOOL:
+                    return ((ConfigDataBool)c).val;
+                case DataType.FLOAT:
+                    return ((ConfigDataFloat)c).val;
+                case DataType.SINT:
+                    return ((ConfigDataSInt32)c).val;
+                case DataType.TEXT:
+                    return ((ConfigDataString)c).val;
+                case DataType.RTC:
+                    return ((ConfigDataRTC)c).val;
             }
             uint v = ((ConfigDataUInt32)c).val;
-            if (comboBox || h.dataType == DataType.UINT) return v;
-            if (h.dataType == DataType.HEX) return v.ToString("X4");
-            if (h.dataType == DataType.TIME) return new DateTime(2000, 1, 1).AddMinutes(v);
+            if (comboBox || h.dataType == DataType.UINT)
+            {
+                return v;
+            }
+            if (h.dataType == DataType.HEX)
+            {
+                return v.ToString("X4");
+            }
+            if (h.dataType == DataType.TIME)
+            {
+                return new DateTime(2000, 1, 1).AddMinutes(v);
+            }
             return (v / 60).ToString("D2") + ":" + (v % 60).ToString("D2");
         }
 
