@@ -40,6 +40,15 @@ namespace NEO2G_programmer.NEO
 
         #region Protected methods
 
+        protected void SetAddress(ushort newlevel1, ushort newlevel2, short newlevel3, bool newBlockData, ushort newParameterGroup)
+        {
+            level1 = newlevel1;
+            level2 = newlevel2;
+            level3 = newlevel3;
+            blockData = newBlockData;
+            parameterGroup = newParameterGroup;
+        }
+
         /// <summary>
         /// Reads the item's data field of lenght bytes at st into the checksum and returns it.
         /// </summary>

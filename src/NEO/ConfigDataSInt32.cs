@@ -73,11 +73,7 @@ namespace NEO2G_programmer.NEO
         public bool SetUpData(ushort newlevel1, ushort newlevel2, short newlevel3, bool newBlockData,
                             ushort newParameterGroup, int newValue)
         {
-            level1 = newlevel1;
-            level2 = newlevel2;
-            level3 = newlevel3;
-            blockData = newBlockData;
-            parameterGroup = newParameterGroup;
+            SetAddress(newlevel1, newlevel2, newlevel3, newBlockData, newParameterGroup);
             // The value is stored without marking the item valid, like an unset ConfigDataBool.
             _val = newValue;
             return true;
