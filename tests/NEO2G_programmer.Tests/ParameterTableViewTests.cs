@@ -15,17 +15,14 @@ namespace NEO2G_programmer.Tests
     [Collection("Settings")]
     public class ParameterTableViewTests
     {
-        // Parameter file lines read by the parsers Programmer.Load uses, a configuration built in
-        // NEO2G, linked as MainForm links them, shown through ParameterTabView.SetInformation.
-        [Fact]
-        public void EditorsShowAndWriteConfiguration()
+        // A tab from parameter file lines, read by the parsers Programmer.Load uses.
+        static ProgrammerDataTab Tab(string[] tables, string[] parameters)
         {
-            PassWord.TryPassword("");
             int st = 0;
             string line = "1:Main, 1";
             ProgrammerDataTab tab = new ProgrammerDataTab();
             Assert.True(tab.ReadData(ref line, 1, ref st));
-            foreach (string t in new[] { "1:Settings,1,LIST", "2:Zones,1,GRID" })
+            foreach (string t in tables)
             {
                 ProgrammerDataTables table = new ProgrammerDataTables();
                 line = t;
@@ -39,14 +36,30 @@ namespace NEO2G_programmer.Tests
                 Assert.True(row.ReadData(ref line, 1, ref st));
                 tab.AddListBoxRow(ref row);
             }
-            foreach (string p in new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "3.1.4:Alarm,1,RW,BOOL", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
-                "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4", "10.0.3:Kind,2,RW,UINT,,LISTBOX,1" })
+            foreach (string p in parameters)
             {
                 ProgrammerDataParameters parameter = new ProgrammerDataParameters();
                 line = p;
                 Assert.Equal(ProgrammerDataParameters.UseReadData.USE, parameter.ReadData(ref line, 1, ref st));
                 tab.myTables.Single(x => x.ID == parameter.TableID).AddParameter(ref parameter);
             }
+            return tab;
+        }
+
+        static void Leave(ParameterDataGridView grid)
+        {
+            typeof(ParameterDataGridView).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+        }
+
+        // A configuration built in NEO2G, linked as MainForm links it, shown through
+        // ParameterTabView.SetInformation.
+        [Fact]
+        public void EditorsShowAndWriteConfiguration()
+        {
+            PassWord.TryPassword("");
+            ProgrammerDataTab tab = Tab(new[] { "1:Settings,1,LIST", "2:Zones,1,GRID" },
+                new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "3.1.4:Alarm,1,RW,BOOL", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
+                "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4", "10.0.3:Kind,2,RW,UINT,,LISTBOX,1" });
 
             // The configuration: built in NEO2G, saved and loaded back as File > Open loads it.
             NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
@@ -111,7 +124,7 @@ namespace NEO2G_programmer.Tests
                 speed.Text = "7";
                 speed.DataBindings[0].WriteValue();
                 grid.Rows[0].Cells[1].Value = 5u;
-                typeof(ParameterDataGridView).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+                Leave(grid);
 
                 ConfigDataTop data = null;
                 n.FindConfigData(3, 1, 1, ref data);
@@ -122,6 +135,31 @@ namespace NEO2G_programmer.Tests
                 Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[2, 3]).val);
                 Assert.False(block.blockItem[1, 2].valid);
             }
+        }
+
+        // A block that MainForm creates for a grid the file has no block for: its text and float
+        // columns are written back when the grid is left.
+        [Fact]
+        public void GridWritesBackIntoCreatedBlock()
+        {
+            PassWord.TryPassword("");
+            ProgrammerDataTab tab = Tab(new[] { "2:Zones,1,GRID" },
+                new[] { "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.0.1:Name,2,RW,TEXT 4", "10.0.2:Gain,2,RW,FLOAT" });
+            ConfigDataBlock block = new ConfigDataBlock(1, 2);
+            block.blockNumber = 10;
+            block.DefineParameter(1, ConfigDataTop.ConfigItemType.STRING, 4);
+            block.DefineParameter(2, ConfigDataTop.ConfigItemType.FLOAT);
+            tab.myTables[0].SetSource(ref block);
+
+            ParameterTabView page = new ParameterTabView();
+            page.SetInformation(tab);
+            ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
+            grid.Rows[0].Cells[1].Value = "Hall";
+            grid.Rows[0].Cells[2].Value = 2.5f;
+            Leave(grid);
+
+            Assert.Equal("Hall", ((ConfigDataString)block.blockItem[1, 1]).val);
+            Assert.Equal(2.5f, ((ConfigDataFloat)block.blockItem[1, 2]).val);
         }
     }
 }
