@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -276,8 +277,10 @@ namespace NEO2G_programmer.NEOControl
         #region Private types
 
         /// <summary>
-        /// A list cell whose value type is that of the list's values, as on .NET; Mono's always
-        /// says String, and ParameterDataGridView.OnLeave reads the cell by its value type.
+        /// A list cell whose value type is that of the list's values, and that shows the Name of
+        /// its value's row and commits a chosen Name as that row's ID, as on .NET; Mono's always
+        /// says String and neither shows nor commits through the list, and
+        /// ParameterDataGridView.OnLeave reads the cell by its value type.
         /// </summary>
         private class ListCell : DataGridViewComboBoxCell
         {
@@ -288,6 +291,37 @@ namespace NEO2G_programmer.NEOControl
                     DataTable table = DataSource as DataTable;
                     return (table != null && table.Columns.Contains(ValueMember)) ? table.Columns[ValueMember].DataType : base.ValueType;
                 }
+            }
+
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                DataRow row = FindRow(ValueMember, value);
+                return row != null ? row[DisplayMember] : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                DataRow row = FindRow(DisplayMember, formattedValue);
+                return row != null ? row[ValueMember] : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+            }
+
+            /// <summary>
+            /// The first row of the list whose member holds the key, as .NET's cell picks it, or null.
+            /// </summary>
+            private DataRow FindRow(string member, object key)
+            {
+                DataTable table = DataSource as DataTable;
+                if (table != null && key != null && table.Columns.Contains(member))
+                {
+                    foreach (DataRow row in table.Rows)
+                    {
+                        if (key.Equals(row[member]))
+                        {
+                            return row;
+                        }
+                    }
+                }
+                return null;
             }
         }
 

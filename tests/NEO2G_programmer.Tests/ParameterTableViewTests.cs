@@ -120,10 +120,14 @@ namespace NEO2G_programmer.Tests
                 Assert.DoesNotContain(view.Controls.OfType<Label>(), l => l.Text == "Secret");
                 Assert.Equal(new object[] { "Zone B", 22u, "yz", 1u }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
                 Assert.Null(grid.Rows[0].Cells[2].Value);
+                Assert.Equal("Fast", grid.Rows[1].Cells[3].FormattedValue);
 
                 speed.Text = "7";
                 speed.DataBindings[0].WriteValue();
                 grid.Rows[0].Cells[1].Value = 5u;
+                // A list entry chosen by its name, committed as the grid commits its drop-down's text.
+                DataGridViewCell kind = grid.Rows[0].Cells[3];
+                kind.Value = kind.ParseFormattedValue("Fast", kind.InheritedStyle, null, null);
                 Leave(grid);
 
                 ConfigDataTop data = null;
@@ -133,6 +137,7 @@ namespace NEO2G_programmer.Tests
                 Assert.Equal(22u, ((ConfigDataUInt32)block.blockItem[2, 1]).val);
                 Assert.Equal("yz", ((ConfigDataString)block.blockItem[2, 2]).val);
                 Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[2, 3]).val);
+                Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[1, 3]).val);
                 Assert.False(block.blockItem[1, 2].valid);
             }
         }
