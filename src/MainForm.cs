@@ -795,15 +795,17 @@ namespace NEO2G_programmer
                                     firstIndex = myTable.myGridLineHeader[0].level2;
                                 }
 
-                                for (int ci = 0; ci < myCbd.nrOfItem; ci++)
+                                if (myTable.originalGridLineHeader.Length == 0)
+                                    myTable.originalGridLineHeader = myTable.myGridLineHeader[0].text;
+                                for (int ci = 1; ci < myCbd.nrOfItem; ci++)
                                 {
                                     grid = new NEOProgrammerConfiguration.ProgrammerDataParameters();
                                     grid.Clone(myTable.myGridLineHeader[0]);
-                                    grid.text = grid.text + " " + (ci+1);
-                                    grid.level2 = firstIndex + ci + 1;
+                                    grid.text = myTable.originalGridLineHeader + " " + (ci+1);
+                                    grid.level2 = firstIndex + ci;
                                     myTable.myGridLineHeader.Add(grid);
                                 }
-                                myTable.myGridLineHeader[0].text = myTable.myGridLineHeader[0].text + " 1";
+                                myTable.myGridLineHeader[0].text = myTable.originalGridLineHeader + " 1";
                                 myTable.myGridLineHeader[0].level2 = firstIndex;
                             }
                         }

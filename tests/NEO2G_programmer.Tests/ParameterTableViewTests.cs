@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using NEO2G_programmer.NEO;
 using NEO2G_programmer.NEOControl;
@@ -140,6 +141,37 @@ namespace NEO2G_programmer.Tests
                 Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[1, 3]).val);
                 Assert.False(block.blockItem[1, 2].valid);
             }
+        }
+
+        // A grid table whose number of lines may vary, in the shipped parameter file loaded by
+        // Programmer.Load: MainForm gives each of the EU configuration's ten transmitters a line.
+        [Theory]
+        [InlineData("0, 12")]
+        [InlineData("1, 12")]
+        public void VaryingGridHasALinePerBlockItem(string lines)
+        {
+            PassWord.TryPassword("");
+            string resource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource");
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".def");
+            Programmer.ToggleEncryption(Path.Combine(resource, "Default en-GB.def"), file);
+            File.WriteAllText(file, File.ReadAllText(file).Replace("30: Transmitters, 3, GRID, 10, 10, 0", "30: Transmitters, 3, GRID, " + lines + ", 0"));
+            uint crc;
+            Assert.True(Programmer.SignCheckSum(file, out crc));
+            Programmer.ToggleEncryption(file);
+            Programmer programmer = new Programmer();
+            Assert.True(programmer.Load(file));
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NEO2G);
+            Assert.True(neo.LoadNEO2G(Path.Combine(resource, "EU_NOVO std config.novo")));
+
+            MainForm mainForm = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+            typeof(MainForm).GetField("myNEO", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, neo);
+            typeof(MainForm).GetField("myProgrammer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, programmer);
+            Assert.True(mainForm.SynconizeProgrammerAndConfig());
+
+            ProgrammerDataTables table = programmer.myData.myTabs.SelectMany(t => t.myTables).Single(t => t.ID == 30);
+            Assert.Equal(Enumerable.Range(1, 10).Select(i => "Transmitter " + i), table.myGridLineHeader.Select(l => l.text));
+            Assert.Equal(Enumerable.Range(1, 10), table.myGridLineHeader.Select(l => l.level2));
+            Assert.Equal("Service", ((ConfigDataString)table.myDataBlockSource.blockItem[table.myGridLineHeader[8].level2, 1]).val);
         }
 
         // A block that MainForm creates for a grid the file has no block for: its text and float
