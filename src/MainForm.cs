@@ -780,6 +780,11 @@ namespace NEO2G_programmer
                             }
                         }
 
+                        if (myTable.myGridLineHeader.Count() == 1 && myTable.originalGridLineHeader.Length == 0 && myTable.MinGridSize < myTable.MaxGridSize)
+                        {
+                            myTable.originalGridLineHeader = myTable.myGridLineHeader[0].text;
+                            myTable.myGridLineHeader[0].text += " 1";
+                        }
                         if(myTable.myGridLineHeader.Count() == 1 && myCbd.nrOfItem > 1)
                         {
                             if (myTable.MinGridSize != myTable.MaxGridSize || myTable.MinGridSize != 1)

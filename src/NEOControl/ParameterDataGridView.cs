@@ -155,13 +155,15 @@ namespace NEO2G_programmer.NEOControl
 		}
 		/// <summary>
 		/// Adding stops once the row count, including the new-row placeholder, goes past
-		/// MaxGridSize.
+		/// MaxGridSize. Mono raises no RowsAdded for the row the user adds, so it is labelled here,
+		/// and raises this as the new row is entered, so the new row is removed once that is done.
 		/// </summary>
 		void ParameterDataGridView_RowCountChanged(object sender, EventArgs e)
 		{
+			ParameterDataGridView_RowsAdded(sender, new DataGridViewRowsAddedEventArgs(Rows.Count - 1, 1));
 			if (Rows != null && Rows.Count > mySrc.MaxGridSize)
 			{
-				this.AllowUserToAddRows = false;
+				BeginInvoke((MethodInvoker)delegate { this.AllowUserToAddRows = false; });
 			}
 
 		}
@@ -178,9 +180,9 @@ namespace NEO2G_programmer.NEOControl
 				for (int Ccnt = 0; Ccnt < mySrc.myGridColumnHeader.Count; Ccnt++)
 				{
 					colid = Ccnt + 1;
-					// Fixed rows use the level2 of their header as the data index. Added rows use
-					// the 1-based row number instead.
-					if (Rcnt >= 0 && Rcnt < mySrc.myGridLineHeader.Count)
+					// Rows whose header names an item use its level2 as the data index. Added rows,
+					// and a row whose header stands for every line, use the 1-based row number.
+					if (Rcnt >= 0 && Rcnt < mySrc.myGridLineHeader.Count && mySrc.myGridLineHeader[Rcnt].level2 > 0)
 					{
 						Level1 = mySrc.myGridLineHeader[Rcnt].level2;
 					}
@@ -348,7 +350,7 @@ namespace NEO2G_programmer.NEOControl
 			}
 
 			// Deleted rows are invalidated and then one trailing row is dropped from the block for
-			// each deletion. This relies on deletes only ever removing the last rows.
+			// each deleted row that it holds. This relies on deletes only ever removing the last rows.
 			if(DeletedRowsIndices != null)
             {
                 foreach(int DeleteRow in DeletedRowsIndices)
@@ -371,7 +373,8 @@ namespace NEO2G_programmer.NEOControl
 						}
 						catch (Exception) { }
 					}
-					mySrc.myDataBlockSource.RemoveLastRow();
+					if (DeleteRow < mySrc.myDataBlockSource.nrOfItem)
+						mySrc.myDataBlockSource.RemoveLastRow();
 				}
 				DeletedRowsIndices.Clear();
             }

@@ -154,7 +154,8 @@ namespace NEO2G_programmer.NEOControl
                 row.Cells[0].Value = line.text;
                 for (int n = 1; n < grid.ColumnCount; n++)
                 {
-                    row.Cells[n].Value = CellValue(table.myDataBlockSource, line.level2, table.myGridColumnHeader[n - 1], grid.Columns[n] is ParameterDataGridViewComboBoxColumn);
+                    // A line header standing for every line shows the item of its line number, as OnLeave writes it.
+                    row.Cells[n].Value = CellValue(table.myDataBlockSource, line.level2 > 0 ? line.level2 : row.Index + 1, table.myGridColumnHeader[n - 1], grid.Columns[n] is ParameterDataGridViewComboBoxColumn);
                 }
             }
             grid.DisableColumnSorting();

@@ -143,35 +143,70 @@ namespace NEO2G_programmer.Tests
             }
         }
 
-        // A grid table whose number of lines may vary, in the shipped parameter file loaded by
-        // Programmer.Load: MainForm gives each of the EU configuration's ten transmitters a line.
-        [Theory]
-        [InlineData("0, 12")]
-        [InlineData("1, 12")]
-        public void VaryingGridHasALinePerBlockItem(string lines)
+        // The shipped parameter file with its transmitter grid's size and line header changed,
+        // loaded by Programmer.Load, synchronised with a configuration as MainForm does it.
+        static ProgrammerDataTab VaryingGrid(string lines, string header, string configuration)
         {
             PassWord.TryPassword("");
             string resource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource");
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".def");
             Programmer.ToggleEncryption(Path.Combine(resource, "Default en-GB.def"), file);
-            File.WriteAllText(file, File.ReadAllText(file).Replace("30: Transmitters, 3, GRID, 10, 10, 0", "30: Transmitters, 3, GRID, " + lines + ", 0"));
+            File.WriteAllText(file, File.ReadAllText(file).Replace("30: Transmitters, 3, GRID, 10, 10, 0", "30: Transmitters, 3, GRID, " + lines + ", 0")
+                .Replace("100.1: Transmitter, 30, H2", header + ": Transmitter, 30, H2"));
             uint crc;
             Assert.True(Programmer.SignCheckSum(file, out crc));
             Programmer.ToggleEncryption(file);
             Programmer programmer = new Programmer();
             Assert.True(programmer.Load(file));
             NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NEO2G);
-            Assert.True(neo.LoadNEO2G(Path.Combine(resource, "EU_NOVO std config.novo")));
+            if (configuration != null)
+            {
+                Assert.True(neo.LoadNEO2G(Path.Combine(resource, configuration)));
+            }
 
             MainForm mainForm = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
             typeof(MainForm).GetField("myNEO", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, neo);
             typeof(MainForm).GetField("myProgrammer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, programmer);
             Assert.True(mainForm.SynconizeProgrammerAndConfig());
+            return programmer.myData.myTabs.Single(t => t.myTables.Any(x => x.ID == 30));
+        }
 
-            ProgrammerDataTables table = programmer.myData.myTabs.SelectMany(t => t.myTables).Single(t => t.ID == 30);
+        // MainForm gives each of the EU configuration's ten transmitters a line.
+        [Theory]
+        [InlineData("0, 12")]
+        [InlineData("1, 12")]
+        public void VaryingGridHasALinePerBlockItem(string lines)
+        {
+            ProgrammerDataTables table = VaryingGrid(lines, "100.1", "EU_NOVO std config.novo").myTables.Single(t => t.ID == 30);
             Assert.Equal(Enumerable.Range(1, 10).Select(i => "Transmitter " + i), table.myGridLineHeader.Select(l => l.text));
             Assert.Equal(Enumerable.Range(1, 10), table.myGridLineHeader.Select(l => l.level2));
             Assert.Equal("Service", ((ConfigDataString)table.myDataBlockSource.blockItem[table.myGridLineHeader[8].level2, 1]).val);
+        }
+
+        // An empty configuration: MainForm creates a block of one item, and lines added to the
+        // grid are written into items 1 to 3 when it is left.
+        [Fact]
+        public void LinesAddedToVaryingGridAreWrittenBack()
+        {
+            ProgrammerDataTab tab = VaryingGrid("0, 12", "100.*", null);
+            ConfigDataBlock block = tab.myTables.Single(t => t.ID == 30).myDataBlockSource;
+            block.SetData(1, 1, "Alpha");
+            ParameterTabView page = new ParameterTabView();
+            page.SetInformation(tab);
+            ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
+            Assert.Equal(new object[] { "Transmitter 1", "Alpha" }, new[] { grid.Rows[0].Cells[0].Value, grid.Rows[0].Cells[1].Value });
+            grid.Rows.Add();
+            grid.Rows.Add();
+            grid.Rows.Add();
+            grid.Rows[1].Cells[1].Value = "Beta";
+            grid.Rows[2].Cells[1].Value = "Gamma";
+            // A line added and deleted before the grid is left takes no item of the block with it.
+            grid.Rows[3].Cells[0].Selected = true;
+            typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+            Leave(grid);
+
+            Assert.Equal(3, block.nrOfItem);
+            Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Enumerable.Range(1, 3).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val));
         }
 
         // A block that MainForm creates for a grid the file has no block for: its text and float
