@@ -628,7 +628,7 @@ namespace NEO2G_programmer.NEOControl
 		{
 			for (int i = 0; i != SelectedCells.Count; i++)
 			{
-				if (typeof(DataGridViewTextBoxCell) == SelectedCells[i].GetType())
+				if (SelectedCells[i] is DataGridViewTextBoxCell)
 				{
 					if (SelectedCells[i].ReadOnly == false)
 					{

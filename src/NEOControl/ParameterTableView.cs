@@ -135,7 +135,7 @@ namespace NEO2G_programmer.NEOControl
                 else
                 {
                     // Set on the template, which the cells copy; Mono's cells ignore the column's ValueType.
-                    col = new DataGridViewTextBoxColumn();
+                    col = new DataGridViewTextBoxColumn { CellTemplate = new TextCell() };
                     col.CellTemplate.ValueType = h.dataType == DataType.FLOAT ? typeof(float) : h.dataType == DataType.SINT ? typeof(int) :
                         h.dataType == DataType.UINT ? typeof(uint) : h.dataType == DataType.TIME ? typeof(DateTime) : typeof(string);
                     if (h.dataType == DataType.TIME)
@@ -323,6 +323,18 @@ namespace NEO2G_programmer.NEOControl
                     }
                 }
                 return null;
+            }
+        }
+
+        /// <summary>
+        /// A text cell that does not begin an edit on a key held with Ctrl, as on .NET; Mono's
+        /// does, and hands Ctrl+V to the editing box before ParameterDataGridView.OnKeyDown pastes.
+        /// </summary>
+        private class TextCell : DataGridViewTextBoxCell
+        {
+            public override bool KeyEntersEditMode(KeyEventArgs e)
+            {
+                return !e.Control && base.KeyEntersEditMode(e);
             }
         }
 

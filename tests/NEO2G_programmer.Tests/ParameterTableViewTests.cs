@@ -140,6 +140,16 @@ namespace NEO2G_programmer.Tests
                 Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[2, 3]).val);
                 Assert.Equal(1u, ((ConfigDataUInt32)block.blockItem[1, 3]).val);
                 Assert.False(block.blockItem[1, 2].valid);
+
+                // A text cell leaves Ctrl+V to the grid's paste and begins an edit on V, as on
+                // .NET, and Delete still clears it.
+                DataGridViewCell name = grid.Rows[1].Cells[2];
+                Assert.False(name.KeyEntersEditMode(new KeyEventArgs(Keys.Control | Keys.V)));
+                Assert.True(name.KeyEntersEditMode(new KeyEventArgs(Keys.V)));
+                grid.ClearSelection();
+                name.Selected = true;
+                typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.Null(name.Value);
             }
         }
 
