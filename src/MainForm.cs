@@ -780,10 +780,11 @@ namespace NEO2G_programmer
                             }
                         }
 
-                        if (myTable.myGridLineHeader.Count() == 1 && myTable.originalGridLineHeader.Length == 0 && myTable.MinGridSize < myTable.MaxGridSize)
+                        if (myTable.myGridLineHeader.Count() == 1 && myTable.originalGridLineHeader.Length == 0)
                         {
                             myTable.originalGridLineHeader = myTable.myGridLineHeader[0].text;
-                            myTable.myGridLineHeader[0].text += " 1";
+                            if (myTable.MinGridSize < myTable.MaxGridSize)
+                                myTable.myGridLineHeader[0].text += " 1";
                         }
                         if(myTable.myGridLineHeader.Count() == 1 && myCbd.nrOfItem > 1)
                         {
@@ -800,8 +801,6 @@ namespace NEO2G_programmer
                                     firstIndex = myTable.myGridLineHeader[0].level2;
                                 }
 
-                                if (myTable.originalGridLineHeader.Length == 0)
-                                    myTable.originalGridLineHeader = myTable.myGridLineHeader[0].text;
                                 for (int ci = 1; ci < myCbd.nrOfItem; ci++)
                                 {
                                     grid = new NEOProgrammerConfiguration.ProgrammerDataParameters();
