@@ -158,10 +158,20 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             {
                 string[] allfilelines = File.ReadAllLines(fileName, System.Text.Encoding.UTF8);
 
+                bool signed = false;
                 for (int thelines = 0; thelines != allfilelines.Length; thelines++)
                 {
-                    if (allfilelines[thelines].Contains("CHECKSUM"))
+                    if (allfilelines[thelines].Trim().StartsWith("CHECKSUM"))
+                    {
                         allfilelines[thelines] = "CHECKSUM " + calcCRC.ToString("X08");
+                        signed = true;
+                    }
+                }
+                // A file without a checksum line gets one at its end.
+                if (!signed)
+                {
+                    Array.Resize(ref allfilelines, allfilelines.Length + 1);
+                    allfilelines[allfilelines.Length - 1] = "CHECKSUM " + calcCRC.ToString("X08");
                 }
                 File.WriteAllLines(fileName, allfilelines, System.Text.Encoding.UTF8);
 
@@ -600,6 +610,8 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                     parameterLevel.level3 = -2;
                 }
             }
+            else
+                err = true;
             return !err;
         }
         //*********************************

@@ -55,9 +55,10 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             if (result[1].StartsWith("\""))
             {
                 string temp;
-                string[] temp2 = result[1].Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries);
-                if (temp2.Length > 1)
-                    _text = temp2[0].Trim();
+                string[] temp2 = result[1].Split(new char[] { '"' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                if (temp2.Length < 2)
+                    return false;
+                _text = temp2[0].Trim();
                 temp = temp2[1].Trim();
                 if (temp.StartsWith("\""))
                     temp = temp.Substring(1).Trim();
@@ -80,7 +81,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             {
                 _value = "";
                 string[] temp2 = result[1].Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries);
-                if (temp2.Length > 1)
+                if (temp2.Length > 0)
                     _value = temp2[0].Trim();
             }
 

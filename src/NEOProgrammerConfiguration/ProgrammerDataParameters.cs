@@ -132,8 +132,8 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
         /// One inner list per "[index]" group in a MACROLIST line, each holding (parameter level,
         /// value) pairs; kept parallel to macroListIndexValues.
         /// </summary>
-        private List<List<Tuple<string, string>>> macroListCommands;
-        private List<string> macroListIndexValues;
+        private List<List<Tuple<string, string>>> macroListCommands = new List<List<Tuple<string, string>>>();
+        private List<string> macroListIndexValues = new List<string>();
 
         //Read data from C# string.
         public enum UseReadData { USE, DONT_USE, ERROR }
@@ -194,10 +194,8 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             }
             else
             {
-                // A failed parse leaves level1 at 0, which passes the range check, so non-numeric
-                // levels read as 0.
-                Int32.TryParse(levelSplitted[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out level1);
-                if (level1 < 0 || level1 > 655355)
+                // A non-numeric level fails like one outside the range.
+                if (!Int32.TryParse(levelSplitted[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out level1) || level1 < 0 || level1 > 655355)
                 {
                     LogFile.AddToLogFile("ERROR: parameter level 1 outside limit '" + line + "'"); return UseReadData.ERROR;
                 }
@@ -208,8 +206,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             }
             else
             {
-                Int32.TryParse(levelSplitted[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out level2);
-                if (level2 < 0 || level2 > 655355)
+                if (!Int32.TryParse(levelSplitted[1], NumberStyles.Integer, CultureInfo.InvariantCulture, out level2) || level2 < 0 || level2 > 655355)
                 {
                     LogFile.AddToLogFile("ERROR: parameter level 2 outside limit '" + line + "'"); return UseReadData.ERROR;
                 }
@@ -226,8 +223,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             }
             else
             {
-                Int32.TryParse(levelSplitted[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out level3);
-                if (level3 < 0 || level3 > 655355)
+                if (!Int32.TryParse(levelSplitted[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out level3) || level3 < 0 || level3 > 655355)
                 {
                     LogFile.AddToLogFile("ERROR: parameter level 3 outside limit '" + line + "'"); return UseReadData.ERROR;
                 }
@@ -239,13 +235,14 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             if (itemsSplitted[1].StartsWith("\""))
             {      //First text is placed in quotation marks.
                 // Empty pieces are removed, so for "\"Label\", 5, RW, UINT" newText[0] is the
-                // label and newText[1] the rest; an unclosed quote leaves only one piece and
-                // newText[1] throws past this method, since no try covers it.
+                // label and newText[1] the rest; an empty label or an unclosed quote leaves only
+                // one piece, which is an error.
                 string[] newText = itemsSplitted[1].Split(new Char[] { '\"' }, StringSplitOptions.RemoveEmptyEntries);
-                if (newText.Length > 1)
+                if (newText.Length < 2)
                 {
-                    text = newText[0].Trim();
+                    LogFile.AddToLogFile("ERROR: Wrong format on parameter line '" + line + "'"); return UseReadData.ERROR;
                 }
+                text = newText[0].Trim();
                 String trimArgs = newText[1].Trim();
                 if (trimArgs.StartsWith("\""))
                 {

@@ -52,10 +52,12 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
 				// Splitting on quotes with empty entries removed puts the quoted text at index 0
 				// and whatever follows the closing quote at index 1.
 				string[] txtspl = nrspl[1].Split(new char[] { '\"' }, StringSplitOptions.RemoveEmptyEntries);
-				if (txtspl.Length > 1)
+				if (txtspl.Length < 2)
 				{
-					text = txtspl[0].Trim();
+					LogFile.AddToLogFile("ERROR: Wrong format on tab line '" + line + "'");
+					return false;
 				}
+				text = txtspl[0].Trim();
 				string text_end = txtspl[1].Trim();
 				if (text_end.StartsWith("\"") == true) // Multiple quotes with long text in the middle within the tab item
 				{
@@ -68,9 +70,8 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
 				nrspl = nrspl[1].Split(',');
 				text = nrspl[0].Trim();
 			}
-			// The access field must be at least two characters long, or the line is rejected
-			// before it is read.
-			if (nrspl[1].Length < 2)
+			// A line without the access field is rejected.
+			if (nrspl.Length < 2)
 			{
 				LogFile.AddToLogFile("ERROR: Wrong format on tab line '" + line + "'");
 				return false;

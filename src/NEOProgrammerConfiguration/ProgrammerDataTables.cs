@@ -72,10 +72,11 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             if (itemsSplitted[1].StartsWith("\""))
             {      //First text is placed in quotation marks.
                 string[] newText = itemsSplitted[1].Split(new Char[] { '\"' }, StringSplitOptions.RemoveEmptyEntries);
-                if (newText.Length > 1)
+                if (newText.Length < 2)
                 {
-                    text = newText[0].Trim();
+                    LogFile.AddToLogFile("ERROR: Wrong format on table line '" + line + "'"); return false;
                 }
+                text = newText[0].Trim();
                 String trimArgs = newText[1].Trim();
                 if (trimArgs.StartsWith("\""))
                 {

@@ -16,11 +16,12 @@ namespace NEO2G_programmer.Tests
     [Collection("Settings")]
     public class ParameterTableViewTests
     {
-        // A tab from parameter file lines, read by the parsers Programmer.Load uses.
+        // A tab from parameter file lines, read by the parsers Programmer.Load uses: a one-digit
+        // access level, list box texts and values in quotes.
         static ProgrammerDataTab Tab(string[] tables, string[] parameters)
         {
             int st = 0;
-            string line = "1:Main, 1";
+            string line = "1:Main,1";
             ProgrammerDataTab tab = new ProgrammerDataTab();
             Assert.True(tab.ReadData(ref line, 1, ref st));
             foreach (string t in tables)
@@ -30,7 +31,7 @@ namespace NEO2G_programmer.Tests
                 Assert.True(table.ReadData(ref line, 1, ref st));
                 tab.AddTable(table);
             }
-            foreach (string r in new[] { "1.1:Slow,0", "1.2:Fast,1" })
+            foreach (string r in new[] { "1.1:Slow,0", "1.2:\"Fast\",\"1\"" })
             {
                 ProgrammerDataListBoxRow row = new ProgrammerDataListBoxRow();
                 line = r;
@@ -45,6 +46,32 @@ namespace NEO2G_programmer.Tests
                 tab.myTables.Single(x => x.ID == parameter.TableID).AddParameter(ref parameter);
             }
             return tab;
+        }
+
+        // Lines the parsers refuse with an error rather than an exception: a quoted text with
+        // nothing after it, a tab without its access field, a parameter label never closed.
+        [Theory]
+        [InlineData("LISTBOXES", "1.1: \"English\"")]
+        [InlineData("TABS", "1: \"General\"")]
+        [InlineData("TABS", "1: General")]
+        [InlineData("PARAMETERS", "10.1: \"Unit name, 10, RW, UINT")]
+        public void MalformedLineIsAnError(string section, string line)
+        {
+            int st = 0;
+            if (section == "LISTBOXES")
+                Assert.False(new ProgrammerDataListBoxRow().ReadData(ref line, 1, ref st));
+            else if (section == "TABS")
+                Assert.False(new ProgrammerDataTab().ReadData(ref line, 1, ref st));
+            else
+                Assert.Equal(ProgrammerDataParameters.UseReadData.ERROR, new ProgrammerDataParameters().ReadData(ref line, 1, ref st));
+        }
+
+        // A MACROLIST parameter without its macros column sets no other parameter.
+        [Fact]
+        public void MacroListWithoutMacrosUsesNoLevels()
+        {
+            ProgrammerDataTab tab = Tab(new[] { "1:Presets,1,LIST" }, new[] { "22.1:Preset,1,RW,MACROLIST" });
+            Assert.Empty(tab.myTables[0].myListParameters[0].GetMacroListParameterLevels());
         }
 
         static void Leave(ParameterDataGridView grid)
