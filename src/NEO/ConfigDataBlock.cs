@@ -34,7 +34,7 @@ namespace NEO2G_programmer.NEO
             DefaultSet();
 
             // There shall always be one item (row)
-            if (newNrOfItem < 0)
+            if (newNrOfItem < 1)
             {
                 newNrOfItem = 1;
             }
@@ -227,7 +227,7 @@ namespace NEO2G_programmer.NEO
             }
 
             // Check if the column is inside block definition
-            if (newItem.level2 > blockItem.GetLength(0))
+            if (newItem.level2 >= blockItem.GetLength(0))
             {
                 s = Language.Language.TR("Trying to add data which level 2 is greater than the block's number of items");
                 s = s + Language.Language.TR("on row ") + rowcnt + ", ";
@@ -235,7 +235,7 @@ namespace NEO2G_programmer.NEO
                 throw new Exception(s);
             }
 
-            if (newItem.level3 > blockItem.GetLength(1))
+            if (newItem.level3 >= blockItem.GetLength(1))
             {
                 s = Language.Language.TR("Trying to add data which level 3 is greater than the block's number of item parameters");
                 s = s + Language.Language.TR("on row ") + rowcnt + ", ";

@@ -928,8 +928,7 @@ namespace NEO2G_programmer.NEO
             }
             int sector1 = 0;
             int sector2 = 0;
-            // If no realignment is found, dstSector still advances and that destination sector
-            // stays zero-filled.
+            // If no realignment is found, the sector is taken from file2 and both cursors advance.
             byte[] destination = new byte[file2.Length];
             // Sectors are taken in order. When both reads agree, the sector is copied and both
             // cursors advance. When they disagree, the search looks ahead in one read for a sector
@@ -977,6 +976,11 @@ namespace NEO2G_programmer.NEO
                         {
                             jumpSeachSector++;
                         }
+                    }
+                    if (!done)
+                    {
+                        this.copySector(file2, sector1++, destination, dstSector);
+                        sector2++;
                     }
                 }
 
@@ -1250,9 +1254,6 @@ namespace NEO2G_programmer.NEO
                                 newBlockD = (ConfigDataBlock)newW;
                                 blockD = (ConfigDataBlock)myConfigData.myData[index];
 
-                                // Only the first block in the list is compared; if that one does
-                                // not match, the search ends with false instead of trying later
-                                // blocks.
                                 if (newBlockD.parameterGroup == blockD.parameterGroup &&
                                     newBlockD.blockNumber == blockD.blockNumber)
                                 {
@@ -1260,7 +1261,6 @@ namespace NEO2G_programmer.NEO
                                     return true;
 
                                 }
-                                return false;
 
                             }
                             break;
@@ -1312,7 +1312,7 @@ namespace NEO2G_programmer.NEO
                 {
                     myConfigData.IsReSetFlag = newConfigData.IsReSetFlag;
                 }
-                if (myConfigData.IsReStartFlag)
+                if (newConfigData.IsReStartFlag)
                 {
                     myConfigData.IsReStartFlag = newConfigData.IsReStartFlag;
                 }
@@ -1340,11 +1340,11 @@ namespace NEO2G_programmer.NEO
                     }
                 }
 
-                if (false == newConfigData.IsEOFFlag)
+                if (false == myConfigData.IsEOFFlag)
                 {
                     myConfigData.IsEOFFlag = newConfigData.IsEOFFlag;
                 }
-                if (false == newConfigData.IsReSetFlag)
+                if (false == myConfigData.IsReSetFlag)
                 {
                     myConfigData.IsReSetFlag = newConfigData.IsReSetFlag;
                 }
@@ -1352,7 +1352,7 @@ namespace NEO2G_programmer.NEO
                 {
                    myConfigData.IsReStartFlag = newConfigData.IsReStartFlag;
                 }
-                if (false == newConfigData.VersionExist())
+                if (false == myConfigData.VersionExist() && newConfigData.VersionExist())
                 {
                     int major;
                     int minor;
@@ -1519,7 +1519,7 @@ namespace NEO2G_programmer.NEO
 
 
                 default:
-                    throw new Exception("Unknown data type in new file: '" + newD.dataType.ToString("XX") + "'");
+                    throw new Exception("Unknown data type in new file: '" + newD.dataType.ToString("X") + "'");
             }
             return true;
 
@@ -1684,7 +1684,7 @@ namespace NEO2G_programmer.NEO
 
                     case ConfigDataTop.ConfigItemType.BLOCK:
                         ConfigDataBlock c = (ConfigDataBlock)b;
-                        if (newItem.level3 >= 0 && newItem.level1 == c.blockNumber && newItem.level2 <= c.blockItem.GetLength(0) && newItem.level3 <= c.blockItem.GetLength(1))
+                        if (newItem.level3 >= 0 && newItem.level1 == c.blockNumber && newItem.level2 < c.blockItem.GetLength(0) && newItem.level3 < c.blockItem.GetLength(1))
                         {
                             c.blockItem[newItem.level2, newItem.level3] = newItem;
                             return newItem;
@@ -1880,8 +1880,11 @@ namespace NEO2G_programmer.NEO
                             if (b.level1 == level1 && b.level2 == level2 && b.level3 == level3)
                             {
                                 writeFormatted = this.CastConfigDataParameter(((ConfigDataLev)myConfigData.myData[index]), parameterItem);
-                                myConfigData.myData[index] = writeFormatted;
-                                configItem = writeFormatted;
+                                if (writeFormatted != null)
+                                {
+                                    myConfigData.myData[index] = writeFormatted;
+                                    configItem = writeFormatted;
+                                }
                                 return writeFormatted;
                             }
                             break;
@@ -1914,9 +1917,9 @@ namespace NEO2G_programmer.NEO
                                     // The block declaration is updated before the slot is
                                     // replaced, so both refer to the same new item.
                                     ConfigDataLev newParameter = CastConfigDataParameter(cb.blockItem[parameterItem.level2, parameterItem.level3], parameterItem);
-                                    this.ChangeConfigDataBlockDeclaration(cb.blockItem[parameterItem.level2, parameterItem.level3], newParameter);
                                     if (newParameter != null)
                                     {
+                                        this.ChangeConfigDataBlockDeclaration(cb.blockItem[parameterItem.level2, parameterItem.level3], newParameter);
                                         blockIndex = index;
                                         cb.blockItem[parameterItem.level2, parameterItem.level3] = newParameter;
                                         configItem = cb.blockItem[parameterItem.level2, parameterItem.level3];
@@ -2246,7 +2249,7 @@ namespace NEO2G_programmer.NEO
         /// <summary>
         /// Sets a new input length on the first matching item and returns true only when the length
         /// actually changed. For a block, the length is read from row 0 of the column and written
-        /// to rows 1 and up, which are the rows the save loop writes.
+        /// to every row, row 0 included.
         /// </summary>
         public bool ChangeConfigDataLength(UInt16 newlevel1, UInt16 newlevel2, Int16 newlevel3, NEOProgrammerConfiguration.ProgrammerDataParameters myParameter)
         {
@@ -2286,14 +2289,12 @@ namespace NEO2G_programmer.NEO
 
                         case ConfigDataTop.ConfigItemType.BLOCK:
                             ConfigDataBlock myB = (ConfigDataBlock)myD;
-                            if (newlevel3 >= 0 && newlevel1 == myB.blockNumber && newlevel2 <= myB.blockItem.GetLength(0) && newlevel3 <= myB.blockItem.GetLength(1))
+                            if (newlevel3 >= 0 && newlevel1 == myB.blockNumber && newlevel2 < myB.blockItem.GetLength(0) && newlevel3 < myB.blockItem.GetLength(1))
                             {
                                 if (myB.blockItem[0, (int)newlevel3].lenght != myParameter.inputLength)
                                 {
                                     Utilities.LogFile.AddToLogFile("INFO " + Language.Language.TR("Changing lenght of signal") + " " + myParameter.GetParameterLevel() + " " + Language.Language.TR("to") + " " + myParameter.inputLength);
-                                    // Row 0 is left as is, so it keeps the old length after the
-                                    // change.
-                                    for (UInt16 subItem = 1; subItem < myB.blockItem.GetLength(0); subItem++)
+                                    for (UInt16 subItem = 0; subItem < myB.blockItem.GetLength(0); subItem++)
                                     {
                                         myB.blockItem[subItem, (int)newlevel3].lenght = myParameter.inputLength;
                                     }

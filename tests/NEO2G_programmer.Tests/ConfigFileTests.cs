@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using NEO2G_programmer.NEO;
+using NEO2G_programmer.NEOProgrammerConfiguration;
 using Xunit;
 
 namespace NEO2G_programmer.Tests
@@ -107,6 +108,67 @@ namespace NEO2G_programmer.Tests
             Assert.True(neo.SaveNEO2G(file));
             Assert.True(neo.LoadNEO2G(file));
             Assert.Equal(250u, ((ConfigDataUInt32)Find(neo, 2, 1, 0)).val);
+        }
+
+        // A change to a type that cannot be converted (TIME) leaves the item, plain or in a block,
+        // as it was, and the configuration can still be saved.
+        [Theory]
+        [InlineData(1, 3, 0)]
+        [InlineData(9, 1, 1)]
+        public void UnconvertibleTypeChangeKeepsItem(int l1, int l2, int l3)
+        {
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            Assert.True(neo.LoadNEO2G(WriteSample()));
+            ConfigDataTop item = Find(neo, (ushort)l1, (ushort)l2, (short)l3);
+            ProgrammerDataParameters parameter = new ProgrammerDataParameters();
+            parameter.level1 = l1;
+            parameter.level2 = l2;
+            parameter.level3 = l3;
+            parameter.dataType = ProgrammerDataParameters.ParameterDataType.TIME;
+            Assert.Null(neo.myNEO2G.ChangeConfigData(ref item, parameter));
+            Assert.Same(item, Find(neo, (ushort)l1, (ushort)l2, (short)l3));
+            Assert.True(neo.SaveNEO2G(TempFile()));
+        }
+
+        // With the originator the new block replaces the one of its number, wherever it stands, and
+        // a new restart flag is taken; without it a new file with no version keeps the version.
+        [Fact]
+        public void MergeReplacesBlockTakesRestartKeepsVersion()
+        {
+            NEO2G n = new NEO.NEO(NEO.NEO.NEOType.NONE).myNEO2G;
+            foreach (ushort number in new ushort[] { 9, 10 })
+            {
+                ConfigDataBlock block = new ConfigDataBlock(1, 1);
+                block.blockNumber = number;
+                n.AddConfigData(ref block);
+            }
+            n.myConfigData.SetVersion(1, 2);
+            ConfigDataBlock newBlock = new ConfigDataBlock(1, 1);
+            newBlock.blockNumber = 10;
+            ConfigData newData = new ConfigData();
+            newData.myData.Add(newBlock);
+            newData.IsReStartFlag = true;
+            Assert.True(n.MergeFile(ref newData, true));
+            Assert.Equal(2, n.myConfigData.myData.Count);
+            Assert.Same(newBlock, n.myConfigData.myData[1]);
+            Assert.True(n.myConfigData.IsReStartFlag);
+
+            ConfigData noVersion = new ConfigData();
+            Assert.True(n.MergeFile(ref noVersion, false));
+            int major, minor;
+            n.myConfigData.GetVersion(out major, out minor);
+            Assert.Equal(new[] { 1, 2 }, new[] { major, minor });
+        }
+
+        // A block asked for with no items still gets its one user row.
+        [Fact]
+        public void BlockWithoutItemsHasOneRow()
+        {
+            ConfigDataBlock block = new ConfigDataBlock(0, 1);
+            block.DefineParameter(1, ConfigDataTop.ConfigItemType.UINT);
+            ConfigData data = new ConfigData();
+            string line = "";
+            Assert.True(block.CreateData(ref data, ref line));
         }
 
         [Fact]
