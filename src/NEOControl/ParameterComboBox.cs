@@ -65,9 +65,9 @@ namespace NEO2G_programmer.NEOControl
                     {
                         ConfigDataBool src = (ConfigDataBool)myParameter.GetSource();
 
-                        // Items includes the blank entry, so this check passes only for a list box
-                        // with exactly one row. The row-1 index used further on needs two rows.
-                        if (Items.Count != 2)
+                        // Items includes the blank entry, so a boolean list box with its two rows
+                        // has three items.
+                        if (Items.Count != 3)
                         {
                             string tempString = myLB.ID + System.Environment.NewLine;
                             tempString += "Error: Listbox definition " + myLB.ID +
@@ -76,21 +76,21 @@ namespace NEO2G_programmer.NEOControl
                         }
                         if (src.valid)
                         {
-                            // Index 0 is the blank entry. The branches below choose index 1 or
-                            // stay at 0, so with a valid bool the selection is either the blank
-                            // entry or the first row.
-                            selectedId = 0;
+                            // Index 0 is the blank entry, so the list box's rows are at index
+                            // 1 and 2: the first row, or the second row when its value is not
+                            // the first row's.
+                            selectedId = 1;
                             val = src.val.ToString();
                             if (myLB.myRows[0].myTextValue.Equals("0"))
                             {
                                 if (src.val)
                                 {
-                                    selectedId = 1;
+                                    selectedId = 2;
                                 }
                             }
                             else if (!src.val)
                             {
-                                selectedId = 1;
+                                selectedId = 2;
                             }
                         }
                         break;

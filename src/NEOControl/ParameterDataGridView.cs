@@ -211,8 +211,10 @@ namespace NEO2G_programmer.NEOControl
 							float fval = 0;
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
-								float.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out fval);
-								mySrc.myDataBlockSource.SetData(Level1, Level2, fval);
+								if (float.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out fval))
+								{
+									mySrc.myDataBlockSource.SetData(Level1, Level2, fval);
+								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
@@ -285,8 +287,10 @@ namespace NEO2G_programmer.NEOControl
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
 								int intval;
-								int.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out intval);
-								mySrc.myDataBlockSource.SetData(Level1, Level2, intval);
+								if (int.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out intval))
+								{
+									mySrc.myDataBlockSource.SetData(Level1, Level2, intval);
+								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
@@ -298,8 +302,10 @@ namespace NEO2G_programmer.NEOControl
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
 								uint uintval;
-								uint.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out uintval);
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+								if (uint.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out uintval))
+								{
+									mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
@@ -323,6 +329,7 @@ namespace NEO2G_programmer.NEOControl
 									{
 										mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
 									}
+									continue;
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
@@ -401,9 +408,9 @@ namespace NEO2G_programmer.NEOControl
 			string name = ftype.FullName;
 			if (name != "System.String")
 			{
-				// For non-string cells the bad value is replaced with "0", so the cell holds
-				// something parsable again.
-				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = "0";
+				// For non-string cells the bad value is replaced with its type's zero (00:00 for
+				// a time), so the cell holds a value of its type again.
+				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = Activator.CreateInstance(ftype);
 			}
 			switch (name)
 			{
@@ -649,15 +656,17 @@ namespace NEO2G_programmer.NEOControl
 				}
 			}
 			// Deletion happens only when the selection includes the last data row, just above the
-			// new-row placeholder. Rows are then removed from the highest index down so that lower
-			// indices stay valid.
+			// new-row placeholder, or the last row once adding has stopped at the maximum and
+			// there is no placeholder. Rows are then removed from the highest index down so that
+			// lower indices stay valid.
+			int placeholder = AllowUserToAddRows ? 1 : 0;
 			deleteRows.Sort();
-			if (deleteRows.Contains(this.Rows.Count - 2) == true)
+			if (deleteRows.Contains(this.Rows.Count - 1 - placeholder) == true)
 			{
 				for (int i = (deleteRows.Count - 1); i >= 0; i--)
 				{
-					// Keeps at least MinGridSize data rows plus the placeholder.
-					if(Rows.Count > (mySrc.MinGridSize + 1))
+					// Keeps at least MinGridSize data rows plus the placeholder, if any.
+					if(Rows.Count > (mySrc.MinGridSize + placeholder))
                     {
 						Rows.RemoveAt(deleteRows[i]);
 						DeletedRowsIndices.Add(deleteRows[i]);
@@ -667,6 +676,11 @@ namespace NEO2G_programmer.NEOControl
 				for (int i = 0; i != Rows.Count; i++)
 				{
 					Rows[i].Cells[0].Value = mySrc.originalGridLineHeader + " " + (i + 1);
+				}
+				// Below the maximum again, lines can be added again.
+				if (Rows.Count - placeholder < mySrc.MaxGridSize)
+				{
+					AllowUserToAddRows = true;
 				}
 			}
 		}

@@ -92,7 +92,8 @@ namespace NEO2G_programmer.NEOControl
             {
                 ConfigDataTop source = getConfigData(tup.Item1);
                 string targetVal = tup.Item2;
-                if (!(source.valid))
+                // A command whose level has no source in the configuration is not fulfilled.
+                if (source == null || !(source.valid))
                 {
                     rval = false;
                     continue;
@@ -160,6 +161,11 @@ namespace NEO2G_programmer.NEOControl
             {
                 ConfigDataTop source = getConfigData(tup.Item1);
                 string targetVal = tup.Item2;
+                // A command whose level has no source in the configuration writes nothing.
+                if (source == null)
+                {
+                    continue;
+                }
                 if (typeof(ConfigDataUInt32) == source.GetType())
                 {
                     ConfigDataUInt32 src = (ConfigDataUInt32)source;

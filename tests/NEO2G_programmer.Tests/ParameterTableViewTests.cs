@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
+using NEO2G_programmer.Dialog;
 using NEO2G_programmer.NEO;
 using NEO2G_programmer.NEOControl;
+using NEO2G_programmer.NEOControl.List;
 using NEO2G_programmer.NEOProgrammerConfiguration;
 using NEO2G_programmer.Utilities;
 using Xunit;
@@ -59,7 +62,8 @@ namespace NEO2G_programmer.Tests
         {
             PassWord.TryPassword("");
             ProgrammerDataTab tab = Tab(new[] { "1:Settings,1,LIST", "2:Zones,1,GRID" },
-                new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "3.1.4:Alarm,1,RW,BOOL", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
+                new[] { "3.1.1:Speed,1,RW,UINT", "3.1.2:Mode,1,RW,UINT,,LISTBOX,1", "3.1.3:Secret,1,RW,UINT,,,,2", "3.1.4:Alarm,1,RW,BOOL",
+                "3.1.5:Siren,1,RW,BOOL,,LISTBOX,1", "3.1.6:Start,1,RW,TIME", "3.1.7:Preset,1,RW,MACROLIST,,LISTBOX,1,0,[1] 3.1.3=5; 3.1.9=1", "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0",
                 "10.0.1:Limit,2,RW,UINT", "10.0.2:Name,2,RW,TEXT 4", "10.0.3:Kind,2,RW,UINT,,LISTBOX,1" });
 
             // The configuration: built in NEO2G, saved and loaded back as File > Open loads it.
@@ -75,6 +79,13 @@ namespace NEO2G_programmer.Tests
             ConfigDataBool alarm = new ConfigDataBool();
             alarm.SetUpData(3, 1, 4, false, 3, true, true);
             neo.myNEO2G.AddConfigData(alarm);
+            ConfigDataBool bit = new ConfigDataBool();
+            bit.SetUpData(3, 1, 5, false, 3, true, true);
+            neo.myNEO2G.AddConfigData(bit);
+            ConfigDataUInt32 time = new ConfigDataUInt32();
+            time.SetUpData(3, 1, 6, false, 3, 0);
+            time.val = 120;
+            neo.myNEO2G.AddConfigData(time);
             ConfigDataBlock block = new ConfigDataBlock(2, 3);
             block.parameterGroup = 3;
             block.blockNumber = 10;
@@ -92,12 +103,29 @@ namespace NEO2G_programmer.Tests
             Assert.True(neo.LoadNEO2G(file));
             NEO2G n = neo.myNEO2G;
             block = n.FindConfigBlockData(10);
+            ConfigDataTop secret = null, siren = null, start = null;
+            n.FindConfigData(3, 1, 3, ref secret);
+            n.FindConfigData(3, 1, 5, ref siren);
+            n.FindConfigData(3, 1, 6, ref start);
             tab.myTables[1].SetSource(ref block);
             foreach (ProgrammerDataParameters p in tab.myTables[0].myListParameters)
             {
                 ConfigDataTop src = null;
                 n.FindConfigData((ushort)p.level1, (ushort)p.level2, (short)p.level3, ref src);
                 p.SetSource(ref src);
+                if (p.dataType == ProgrammerDataParameters.ParameterDataType.MACROLIST)
+                {
+                    // As MainForm links a macro list: a source for each level the configuration holds.
+                    List<Tuple<ConfigDataTop, List<int>>> sources = new List<Tuple<ConfigDataTop, List<int>>>();
+                    foreach (List<int> l in p.GetMacroListParameterLevels())
+                    {
+                        if (n.FindConfigData((ushort)l[0], (ushort)l[1], (short)l[2], ref src))
+                        {
+                            sources.Add(Tuple.Create(src, l));
+                        }
+                    }
+                    p.SetMacroSources(ref sources);
+                }
             }
 
             // As in MainForm.SetupProgrammerUI, the page joins the tab control of a shown window.
@@ -113,10 +141,14 @@ namespace NEO2G_programmer.Tests
 
                 ParameterTableView view = (ParameterTableView)page.Controls[0];
                 TextBox speed = view.Controls.OfType<ParameterUNIT32TextBox>().Single();
-                ParameterComboBox mode = view.Controls.OfType<ParameterComboBox>().Single();
+                ParameterComboBox[] lists = view.Controls.OfType<ParameterComboBox>().ToArray();
+                ParameterComboBox mode = lists[0];
                 ParameterDataGridView grid = view.Controls.OfType<ParameterDataGridView>().Single();
                 Assert.Equal("42", speed.Text);
                 Assert.Equal("Fast", mode.Text);
+                // A boolean list box of two rows shows the row of its value: 1 is Fast.
+                Assert.Equal("Fast", lists[1].Text);
+                Assert.True(siren.valid && ((ConfigDataBool)siren).val);
                 Assert.True(view.Controls.OfType<ParameterCheckBox>().Single().Checked);
                 Assert.DoesNotContain(view.Controls.OfType<Label>(), l => l.Text == "Secret");
                 Assert.Equal(new object[] { "Zone B", 22u, "yz", 1u }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
@@ -125,6 +157,15 @@ namespace NEO2G_programmer.Tests
 
                 speed.Text = "7";
                 speed.DataBindings[0].WriteValue();
+                // A time typed with a one-digit hour, as the box lets it be typed.
+                TextBox startBox = view.Controls.OfType<ParameterTIMETextBox>().Single();
+                Assert.Equal("02:00", startBox.Text);
+                startBox.Text = "9:30";
+                startBox.DataBindings[0].WriteValue();
+                Assert.Equal(570u, ((ConfigDataUInt32)start).val);
+                // A macro that also names a level the configuration lacks sets the levels it has.
+                view.Controls.OfType<ParameterMacroBox>().Single().SelectedIndex = 2;
+                Assert.Equal(5u, ((ConfigDataUInt32)secret).val);
                 grid.Rows[0].Cells[1].Value = 5u;
                 // A list entry chosen by its name, committed as the grid commits its drop-down's text.
                 DataGridViewCell kind = grid.Rows[0].Cells[3];
@@ -219,18 +260,20 @@ namespace NEO2G_programmer.Tests
             Assert.Equal(new[] { "Alpha", "Beta", "Gamma" }, Enumerable.Range(1, 3).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val));
         }
 
-        // A block that MainForm creates for a grid the file has no block for: its text and float
-        // columns are written back when the grid is left.
+        // A block that MainForm creates for a grid the file has no block for: its text, float
+        // and time columns are written back when the grid is left.
         [Fact]
         public void GridWritesBackIntoCreatedBlock()
         {
             PassWord.TryPassword("");
             ProgrammerDataTab tab = Tab(new[] { "2:Zones,1,GRID" },
-                new[] { "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.0.1:Name,2,RW,TEXT 4", "10.0.2:Gain,2,RW,FLOAT" });
-            ConfigDataBlock block = new ConfigDataBlock(1, 2);
+                new[] { "10.0:Zone,2,H1,0", "10.1:Zone A,2,H2,0", "10.2:Zone B,2,H2,0", "10.0.1:Name,2,RW,TEXT 4", "10.0.2:Gain,2,RW,FLOAT", "10.0.3:Start,2,RW,TIME" });
+            ConfigDataBlock block = new ConfigDataBlock(2, 3);
             block.blockNumber = 10;
             block.DefineParameter(1, ConfigDataTop.ConfigItemType.STRING, 4);
             block.DefineParameter(2, ConfigDataTop.ConfigItemType.FLOAT);
+            block.DefineParameter(3, ConfigDataTop.ConfigItemType.UINT);
+            block.SetData(2, 3, 480u);
             tab.myTables[0].SetSource(ref block);
 
             ParameterTabView page = new ParameterTabView();
@@ -238,10 +281,44 @@ namespace NEO2G_programmer.Tests
             ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
             grid.Rows[0].Cells[1].Value = "Hall";
             grid.Rows[0].Cells[2].Value = 2.5f;
+            // A data error in a time cell: its message is closed as the user closes it.
+            Timer close = new Timer { Interval = 100 };
+            close.Tick += (sender, e) => { foreach (Form box in Application.OpenForms.OfType<SimpleMessageBox>().ToArray()) box.Close(); };
+            close.Start();
+            typeof(ParameterDataGridView).GetMethod("ParameterDataGridView_DataError", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid,
+                new object[] { grid, new DataGridViewDataErrorEventArgs(new FormatException(), 3, 0, DataGridViewDataErrorContexts.Commit) });
+            // A time being edited that is not a time leaves its item invalid.
+            grid.CurrentCell = grid.Rows[1].Cells[3];
+            grid.BeginEdit(false);
+            grid.EditingControl.Text = "9h";
             Leave(grid);
+            close.Dispose();
 
             Assert.Equal("Hall", ((ConfigDataString)block.blockItem[1, 1]).val);
             Assert.Equal(2.5f, ((ConfigDataFloat)block.blockItem[1, 2]).val);
+            Assert.Equal(0u, ((ConfigDataUInt32)block.blockItem[1, 3]).val);
+            Assert.True(block.blockItem[1, 3].valid);
+            Assert.False(block.blockItem[2, 3].valid);
+        }
+
+        // A grid filled to its maximum has no line for adding: its last line can be deleted, and
+        // lines can be added again.
+        [Fact]
+        public void LastLineOfFullGridIsDeleted()
+        {
+            ProgrammerDataTab tab = VaryingGrid("0, 10", "100.1", "EU_NOVO std config.novo");
+            ConfigDataBlock block = tab.myTables.Single(t => t.ID == 30).myDataBlockSource;
+            ParameterTabView page = new ParameterTabView();
+            page.SetInformation(tab);
+            ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
+            Assert.Equal(10, grid.Rows.Count);
+            grid.Rows[9].Cells[0].Selected = true;
+            typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+            Assert.True(grid.AllowUserToAddRows);
+            Leave(grid);
+
+            Assert.Equal(9, block.nrOfItem);
+            Assert.Equal("Service", ((ConfigDataString)block.blockItem[9, 1]).val);
         }
     }
 }

@@ -259,9 +259,8 @@ namespace NEO2G_programmer.NEOControl.List
                     return;
                 }
 
-                // The check parses the current Text, not the clipboard text, so the pasted content
-                // itself is not validated here.
-                string[] timeText = Text.Split(':');
+                // A paste is allowed only when the clipboard text is itself a valid "minutes:seconds".
+                string[] timeText = text.Split(':');
                 uint timeMinute = 0;
                 uint timeSecond = 0;
 

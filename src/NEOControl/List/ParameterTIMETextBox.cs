@@ -27,9 +27,9 @@ namespace NEO2G_programmer.NEOControl.List
             get
             {
                 DateTime timeValue;
-                // Only an exact two-digit "HH:mm" in the range 00:00 to 23:59 parses. Anything
-                // else reads as "0".
-                if (DateTime.TryParseExact(Text, "HH:mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out timeValue))
+                // "H:m" in the range 0:0 to 23:59 parses, with one or two digits in each part as
+                // the key filter lets them be typed. Anything else reads as "0".
+                if (DateTime.TryParseExact(Text, "H:m", CultureInfo.InvariantCulture, DateTimeStyles.None, out timeValue))
                 {
                     return (timeValue.Hour * 60 + timeValue.Minute).ToString();
                 }
