@@ -66,8 +66,10 @@ namespace NEO2G_programmer.NEOControl
             NumberFormatInfo numFormatInfo = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
             String characterEntered = e.KeyChar.ToString();
 
-            // A minus sign passes only when typed at the start, using the current culture's sign.
-            if ((this.SelectionStart == 0) && (characterEntered.Equals(numFormatInfo.NegativeSign)))
+            // A minus sign passes only when typed at the start, using the current culture's sign,
+            // and when the text left after the selection has none.
+            if ((this.SelectionStart == 0) && (characterEntered.Equals(numFormatInfo.NegativeSign)) &&
+                !this.Text.Substring(this.SelectionLength).StartsWith(numFormatInfo.NegativeSign))
             {
                 return;
             }
@@ -87,18 +89,15 @@ namespace NEO2G_programmer.NEOControl
                 return;
             }
 
-            // The digit is checked against the whole current text, not the caret position, so a
-            // digit inserted mid-text is judged as if appended.
+            // The digit is checked in the text as it would be, in place of the selection.
             bool isNumber = Char.IsDigit(characterEntered, 0);
             if (isNumber == true)
             {
                 long theNumber;
-                // When parsing fails theNumber stays 0, which is in range, so the digit is let
-                // through.
-                long.TryParse(this.Text + characterEntered, out theNumber);
                 // For example, "214748364" plus "8" gives 2147483648, which is over
-                // Int32.MaxValue, so the key is dropped.
-                if ((theNumber >= Int32.MinValue) && (theNumber <= Int32.MaxValue))
+                // Int32.MaxValue, so the key is dropped, as it is when the text does not parse.
+                if (long.TryParse(this.Text.Remove(this.SelectionStart, this.SelectionLength).Insert(this.SelectionStart, characterEntered), out theNumber) &&
+                    (theNumber >= Int32.MinValue) && (theNumber <= Int32.MaxValue))
                 {
                     return;
                 }
@@ -128,7 +127,10 @@ namespace NEO2G_programmer.NEOControl
                     return;
                 }
                 int textInt;
-                if (!int.TryParse(textFromClipboard, out textInt))
+                int newInt;
+                // Both the pasted text and the text it leaves in the box must be Int32 values.
+                if (!int.TryParse(textFromClipboard, out textInt) ||
+                    !int.TryParse(this.Text.Remove(this.SelectionStart, this.SelectionLength).Insert(this.SelectionStart, textFromClipboard), out newInt))
                 {
                     return;
                 }

@@ -89,14 +89,13 @@ namespace NEO2G_programmer.NEOControl
             if (e.KeyChar == (char)Keys.Back)
                 return;
 
-            // A digit is accepted only if the text with it appended still fits in a UInt32. For
-            // example "4294967295" is accepted, but appending a further digit gives a value above
-            // UInt32.MaxValue and the key is dropped. The check always appends at the end,
-            // whatever the caret position.
+            // A digit is accepted only if the text with it in place of the selection still fits in
+            // a UInt32. For example "4294967295" is accepted, but adding a further digit gives a
+            // value above UInt32.MaxValue and the key is dropped.
             if (Char.IsDigit(keyInput, 0))
             {
                 UInt64 testIfValid;
-                UInt64.TryParse(this.Text + keyInput, out testIfValid);
+                UInt64.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, keyInput), out testIfValid);
 
                 if (testIfValid >= 0 && testIfValid <= UInt32.MaxValue)
                 {
@@ -114,8 +113,8 @@ namespace NEO2G_programmer.NEOControl
         /// <param name="m">Message</param>
         protected override void WndProc(ref Message m)
         {
-            // A WM_PASTE whose clipboard text does not parse as a UInt32 returns without calling
-            // base, so nothing is pasted.
+            // A WM_PASTE that would leave text that does not parse as a UInt32 returns without
+            // calling base, so nothing is pasted.
             if (m.Msg == 0x0302)  // Paste
             {
                 string text = Clipboard.GetText();
@@ -127,7 +126,7 @@ namespace NEO2G_programmer.NEOControl
                 }
 
                 UInt32 testIfValid;
-                if (!UInt32.TryParse(text, out testIfValid))
+                if (!UInt32.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, text), out testIfValid))
                 {
                     return;
 

@@ -81,12 +81,12 @@ namespace NEO2G_programmer.NEOControl.List
 
             string keyInput = e.KeyChar.ToString();
 
-            // A negative sign is let through at position zero before the hex check, even though
-            // the field is unsigned.
+            // A negative sign is swallowed at position zero too, as the field is unsigned.
             if (SelectionStart == 0)
             {
                 if (keyInput.Equals(numberFormatInfo.NegativeSign))
                 {
+                    e.Handled = true;
                     return;
                 }
             }
@@ -100,16 +100,15 @@ namespace NEO2G_programmer.NEOControl.List
             if (e.KeyChar == (char)Keys.Back)
                 return;
 
-            // Only 0-9, a-f and A-F may start the check below. The appended text is parsed as hex
-            // and must not exceed 0xFFFFFFFF.
+            // Only 0-9, a-f and A-F may start the check below. The text with the key in place of
+            // the selection must parse as hex and not exceed 0xFFFFFFFF.
             if (e.KeyChar >= '0' && e.KeyChar <= '9' ||
                 e.KeyChar >= 'a' && e.KeyChar <= 'f' ||
                 e.KeyChar >= 'A' && e.KeyChar <= 'F')
             {
                 UInt64 testIfValid;
-                UInt64.TryParse(this.Text + keyInput, NumberStyles.HexNumber, null, out testIfValid);
-
-                if (testIfValid >= 0 && testIfValid <= UInt32.MaxValue)
+                if (UInt64.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, keyInput), NumberStyles.HexNumber, null, out testIfValid) &&
+                    testIfValid >= 0 && testIfValid <= UInt32.MaxValue)
                 {
                     return;
                 }
@@ -125,8 +124,8 @@ namespace NEO2G_programmer.NEOControl.List
         /// <param name="m"></param>
         protected override void WndProc(ref Message m)
         {
-            // A paste is blocked unless the clipboard text parses as hex into a UInt32, so for
-            // example "1G" or a nine-digit value is rejected.
+            // A paste is blocked unless the text with the clipboard text in place of the selection
+            // parses as hex into a UInt32, so for example "1G" or a nine-digit value is rejected.
             if (m.Msg == 0x0302)  // Paste
             {
                 string text = Clipboard.GetText();
@@ -138,7 +137,7 @@ namespace NEO2G_programmer.NEOControl.List
                 }
 
                 UInt32 testIfValid;
-                if (!UInt32.TryParse(text, NumberStyles.HexNumber, null,  out testIfValid))
+                if (!UInt32.TryParse(Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, text), NumberStyles.HexNumber, null,  out testIfValid))
                 {
                     return;
 

@@ -259,8 +259,9 @@ namespace NEO2G_programmer.NEOControl.List
                     return;
                 }
 
-                // A paste is allowed only when the clipboard text is itself a valid "minutes:seconds".
-                string[] timeText = text.Split(':');
+                // A paste is allowed only when the text it leaves, with the clipboard text in place
+                // of the selection, is a valid "minutes:seconds".
+                string[] timeText = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, text).Split(':');
                 uint timeMinute = 0;
                 uint timeSecond = 0;
 
