@@ -259,9 +259,9 @@ namespace NEO2G_programmer.NEOControl.List
                     return;
                 }
 
-                // The check parses the current Text, not the clipboard text, so the pasted content
-                // itself is not validated here.
-                string[] timeText = Text.Split(':');
+                // A paste is allowed only when the text it leaves, with the clipboard text in place
+                // of the selection, is a valid "minutes:seconds".
+                string[] timeText = Text.Remove(SelectionStart, SelectionLength).Insert(SelectionStart, text).Split(':');
                 uint timeMinute = 0;
                 uint timeSecond = 0;
 
