@@ -1067,7 +1067,7 @@ namespace NEO2G_programmer
                     Int32.TryParse(sindex[2], out irl3);
                 }
 
-                if (irl2 == -3) //WildCard 
+                if (irl2 == -2) //WildCard 
                 {
                     for (UInt16 wild = 1; wild < 256; wild++)
                     {
@@ -1085,7 +1085,7 @@ namespace NEO2G_programmer
                     }
                 }
 
-                if (irl3 == -3) //WildCard 
+                if (irl3 == -2) //WildCard 
                 {
                     for (UInt16 wild = 1; wild < 40; wild++)
                     {//Assume that there is not more than 40 3rd index
@@ -1378,11 +1378,11 @@ namespace NEO2G_programmer
                         NEO.ConfigDataBlock myCbd = myNEO.myNEO2G.FindConfigBlockData((ushort)myTable.myGridH1.level1);
                         if (myCbd != null)
                         {
-                            for (int irow = 1; irow != myTable.myGridLineHeader.Count; irow++)
+                            for (int irow = 1; irow <= myTable.myGridLineHeader.Count; irow++)
                             {
-                                for (int icol = 1; icol != myTable.myGridColumnHeader.Count; icol++)
+                                for (int icol = 0; icol != myTable.myGridColumnHeader.Count; icol++)
                                 {
-                                    NEO.ConfigDataLev myConfig = myTable.myDataBlockSource.blockItem[irow, icol];
+                                    NEO.ConfigDataLev myConfig = myTable.myDataBlockSource.blockItem[irow, myTable.myGridColumnHeader[icol].level3];
                                     switch (myConfig.dataType)
                                     {
                                         case NEO.ConfigDataTop.ConfigItemType.SINT:
@@ -1462,7 +1462,7 @@ namespace NEO2G_programmer
                                     }
                                     else if (ignoreLevel3)// column data is same, erase all rows with same column
                                     {
-                                        if (parameter.level2 <= parameterBlockObject.blockItem.GetLength(0))
+                                        if (parameter.level2 < parameterBlockObject.blockItem.GetLength(0))
                                         {
                                             for (int jj = 1; jj != parameterBlockObject.blockItem.GetLength(1); jj++)
                                             {
@@ -1475,7 +1475,7 @@ namespace NEO2G_programmer
                                     }
                                     else if (ignoreLevel2) // row data is same, erase all columns with same row
                                     {
-                                        if (parameter.level3 <= parameterBlockObject.blockItem.GetLength(1))
+                                        if (parameter.level3 < parameterBlockObject.blockItem.GetLength(1))
                                         {
                                             for (int ii = 0; ii != parameterBlockObject.blockItem.GetLength(0); ii++)
                                             {
@@ -1490,7 +1490,7 @@ namespace NEO2G_programmer
                                     {
                                         int row = parameter.level2;
                                         int col = parameter.level3;
-                                        if (row <= parameterBlockObject.blockItem.GetLength(0) && col <= parameterBlockObject.blockItem.GetLength(1) && parameterBlockObject.blockItem[row, col] != null)
+                                        if (row < parameterBlockObject.blockItem.GetLength(0) && col < parameterBlockObject.blockItem.GetLength(1) && parameterBlockObject.blockItem[row, col] != null)
                                         {// row and column are not out of scope and address have actual data element 
                                             parameterBlockObject.blockItem[row, col].erase = true;
                                         }
@@ -1581,10 +1581,14 @@ namespace NEO2G_programmer
                                         Int16 createPar = (Int16)parameter.level2;
                                         Int16 cratePar = (Int16)tmpWriteParameterBlock.nrOfParameter;
                                         tmpReadParameterBlock = new NEO.ConfigDataBlock(createPar, cratePar);
+                                        tmpReadParameterBlock.blockNumber = tmpWriteParameterBlock.blockNumber;
+                                        tmpReadParameterBlock.parameterGroup = tmpWriteParameterBlock.parameterGroup;
+                                        tmpReadParameterBlock.valid = true;
                                         for(int i2 = 1; i2 != cratePar + 1; i2++)
                                         {
                                             tmpReadParameterBlock.DefineParameter(i2, tmpWriteParameterBlock.blockItem[1, i2].dataType, tmpWriteParameterBlock.blockItem[1, i2].lenght);
                                         }
+                                        readConfig.Add(tmpReadParameterBlock);
                                     }
                                     int rowsToExpand = 0;
                                     if (ignoreLevel2)
@@ -1606,7 +1610,7 @@ namespace NEO2G_programmer
                                     {//column
                                         if(tmpWriteParameterBlock.nrOfItem <= tmpReadParameterBlock.nrOfItem)
                                         { 
-                                            for (int i2 = 1; i2 != tmpWriteParameterBlock.nrOfItem; i2++)
+                                            for (int i2 = 1; i2 <= tmpWriteParameterBlock.nrOfItem; i2++)
                                             {
                                                 NEO.ConfigDataLev configData = tmpWriteParameterBlock.blockItem[i2, parameter.level3];
                                                 if (configData != null)//If element have value
@@ -1621,7 +1625,7 @@ namespace NEO2G_programmer
                                     {//Row
                                         if (parameter.level2 <= tmpReadParameterBlock.nrOfItem)
                                         {
-                                            for (int i2 = 1; i2 != tmpWriteParameterBlock.nrOfParameter; i2++)
+                                            for (int i2 = 1; i2 <= tmpWriteParameterBlock.nrOfParameter; i2++)
                                             {
                                                 NEO.ConfigDataLev configData = tmpWriteParameterBlock.blockItem[parameter.level2, i2];
                                                 if (configData != null)

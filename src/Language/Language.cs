@@ -256,9 +256,9 @@ namespace NEO2G_programmer.Language
                 norm = norm.Replace(newLineCharacter, Environment.NewLine);
             }
 
-            // Lookup uses the raw tag, not the text with new lines replaced. If no language has
-            // been loaded, translation is null and this throws.
-            if (translation.ContainsKey(tag))
+            // Lookup uses the raw tag, not the text with new lines replaced. Until a language has
+            // been loaded (translation is null) the fallback text is returned.
+            if (translation != null && translation.ContainsKey(tag))
             {
                 return translation[tag];
             }

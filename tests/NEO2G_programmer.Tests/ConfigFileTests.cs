@@ -1,6 +1,9 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using NEO2G_programmer.NEO;
+using NEO2G_programmer.NEOProgrammerConfiguration;
 using Xunit;
 
 namespace NEO2G_programmer.Tests
@@ -136,6 +139,67 @@ namespace NEO2G_programmer.Tests
 
             File.WriteAllLines(file, lines);
             Assert.True(new NEO.NEO(NEO.NEO.NEOType.NONE).LoadNEO2G(file));
+        }
+
+        // A unit's block 100 of three items by two UINT columns, values 10 * item + column plus add.
+        static NEO.NEO Unit(uint add)
+        {
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            ConfigDataBlock block = new ConfigDataBlock(3, 2);
+            block.parameterGroup = 3;
+            block.blockNumber = 100;
+            block.DefineParameter(1, ConfigDataTop.ConfigItemType.UINT);
+            block.DefineParameter(2, ConfigDataTop.ConfigItemType.UINT);
+            for (int item = 1; item <= 3; item++)
+            {
+                block.SetData(item, 1, (uint)(10 * item + 1 + add));
+                block.SetData(item, 2, (uint)(10 * item + 2 + add));
+            }
+            neo.myNEO2G.AddConfigData(ref block);
+            return neo;
+        }
+
+        // Write to unit's ERASE and PRESERVE lines of the parameter file, handed to MainForm's
+        // methods as the write hands them.
+        static void WriteToUnit(string method, string line, params NEO.ConfigData[] configs)
+        {
+            Programmer.ParameterLevel level = null;
+            object[] parse = { line, level };
+            Assert.True((bool)typeof(Programmer).GetMethod("ParseErasePreserveLine", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new Programmer(), parse));
+            object[] arguments = configs.Cast<object>().Concat(new object[] { new System.Collections.Generic.List<Programmer.ParameterLevel> { (Programmer.ParameterLevel)parse[1] } }).ToArray();
+            typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FormatterServices.GetUninitializedObject(typeof(MainForm)), arguments);
+        }
+
+        // An ERASE line past the block's last item or column erases nothing, and one inside it
+        // still erases.
+        [Theory]
+        [InlineData("100.4: beyond the items")]
+        [InlineData("100.*.3: beyond the columns")]
+        [InlineData("100.4.1: beyond the items")]
+        public void EraseBeyondBlockErasesNothing(string line)
+        {
+            NEO.NEO neo = Unit(0);
+            WriteToUnit("eraseParameterValues", line, neo.myNEO2G.myConfigData);
+            WriteToUnit("eraseParameterValues", "100.3.2: last", neo.myNEO2G.myConfigData);
+            ConfigDataBlock block = neo.myNEO2G.FindConfigBlockData(100);
+            Assert.Equal(new[] { false, true }, new[] { block.blockItem[3, 1].erase, block.blockItem[3, 2].erase });
+        }
+
+        // Write to unit with the keep option: the unit's values of a PRESERVE line's item or
+        // column are written over the new configuration's, also where it has no such block.
+        [Theory]
+        [InlineData("100.3: last item", true, 3, 1)]
+        [InlineData("100.*.2: last column", true, 1, 2)]
+        [InlineData("100.3: last item", false, 3, 1)]
+        public void PreservedValuesAreWritten(string line, bool newHasBlock, ushort item, short column)
+        {
+            NEO.NEO written = newHasBlock ? Unit(100) : new NEO.NEO(NEO.NEO.NEOType.NONE);
+            WriteToUnit("PreserveParameterValues", line, written.myNEO2G.myConfigData, Unit(0).myNEO2G.myConfigData);
+            string file = TempFile();
+            Assert.True(written.SaveNEO2G(file));
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NONE);
+            Assert.True(neo.LoadNEO2G(file));
+            Assert.Equal(new[] { 10u * item + (uint)column, 32u }, new[] { Find(neo, 100, item, column), Find(neo, 100, 3, 2) }.Select(d => ((ConfigDataUInt32)d).val));
         }
     }
 }

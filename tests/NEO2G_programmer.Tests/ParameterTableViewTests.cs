@@ -153,16 +153,20 @@ namespace NEO2G_programmer.Tests
             }
         }
 
-        // The shipped parameter file with its transmitter grid's size and line header changed,
-        // loaded by Programmer.Load, synchronised with a configuration as MainForm does it.
-        static ProgrammerDataTab VaryingGrid(string lines, string header, string configuration)
+        // The shipped parameter file with lines replaced (pairs of old and new text), loaded by
+        // Programmer.Load, synchronised with a configuration as MainForm does it.
+        static Programmer Synchronized(string configuration, params string[] replace)
         {
             PassWord.TryPassword("");
             string resource = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource");
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".def");
             Programmer.ToggleEncryption(Path.Combine(resource, "Default en-GB.def"), file);
-            File.WriteAllText(file, File.ReadAllText(file).Replace("30: Transmitters, 3, GRID, 10, 10, 0", "30: Transmitters, 3, GRID, " + lines + ", 0")
-                .Replace("100.1: Transmitter, 30, H2", header + ": Transmitter, 30, H2"));
+            string text = File.ReadAllText(file);
+            for (int i = 0; i < replace.Length; i += 2)
+            {
+                text = text.Replace(replace[i], replace[i + 1]);
+            }
+            File.WriteAllText(file, text);
             uint crc;
             Assert.True(Programmer.SignCheckSum(file, out crc));
             Programmer.ToggleEncryption(file);
@@ -178,7 +182,55 @@ namespace NEO2G_programmer.Tests
             typeof(MainForm).GetField("myNEO", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, neo);
             typeof(MainForm).GetField("myProgrammer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mainForm, programmer);
             Assert.True(mainForm.SynconizeProgrammerAndConfig());
+            return programmer;
+        }
+
+        // The transmitter grid with its size and line header changed.
+        static ProgrammerDataTab VaryingGrid(string lines, string header, string configuration)
+        {
+            Programmer programmer = Synchronized(configuration, "30: Transmitters, 3, GRID, 10, 10, 0", "30: Transmitters, 3, GRID, " + lines + ", 0",
+                "100.1: Transmitter, 30, H2", header + ": Transmitter, 30, H2");
             return programmer.myData.myTabs.Single(t => t.myTables.Any(x => x.ID == 30));
+        }
+
+        // The EU configuration with a change, saved to a temporary file.
+        static string EuConfiguration(Action<NEO2G> change)
+        {
+            NEO.NEO neo = new NEO.NEO(NEO.NEO.NEOType.NEO2G);
+            Assert.True(neo.LoadNEO2G(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource", "EU_NOVO std config.novo")));
+            change(neo.myNEO2G);
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".novo");
+            Assert.True(neo.SaveNEO2G(file));
+            return file;
+        }
+
+        // A TRANSLATE of a grid column (the entry zone not chosen) lists the ten transmitters by
+        // their type.
+        [Fact]
+        public void TranslateOfGridColumnListsItsLines()
+        {
+            string configuration = EuConfiguration(n =>
+            {
+                ConfigDataTop zone = null;
+                Assert.True(n.FindConfigData(21, 1, -2, ref zone));
+                ((ConfigDataUInt32)zone).val = 0;
+            });
+            Programmer programmer = Synchronized(configuration, "TRANSLATE 20.*, LISTBOX, 2", "TRANSLATE 100.*.2, LISTBOX, 3");
+            ProgrammerDataTab tab = programmer.myData.myTabs.Single(t => t.myTables.Any(x => x.ID == 20));
+            ProgrammerDataParameters entry = tab.myTables.Single(t => t.ID == 20).myListParameters.Single(p => p.level1 == 21);
+            ProgrammerDataTab.ListBoxType list = tab.myListBoxList.Single(l => l.ID == entry.ListBoxID);
+            Assert.Equal(Enumerable.Range(0, 11).Select(i => i.ToString()), list.myRows.Select(r => r.myTextValue));
+            Assert.Equal(new[] { "Remote control", "Panic button", "Door contact" }, list.myRows.Skip(1).Take(3).Select(r => r.myText));
+        }
+
+        // A scaled grid column shows every line's value divided by its factor, the last line's too.
+        [Fact]
+        public void ScaledGridColumnIsDividedOnEveryLine()
+        {
+            string configuration = EuConfiguration(n => ((ConfigDataSInt32)n.FindConfigBlockData(100).blockItem[10, 4]).val = 4);
+            Programmer programmer = Synchronized(configuration, "100.*.4: Signal offset, 30, RW, SINT", "100.*.4: Signal offset, 30, RW, SINT, , , , 0, 2");
+            ConfigDataBlock block = programmer.myData.myTabs.SelectMany(t => t.myTables).Single(t => t.ID == 30).myDataBlockSource;
+            Assert.Equal(new[] { 1, 2 }, new[] { 2, 10 }.Select(row => ((ConfigDataSInt32)block.blockItem[row, 4]).val));
         }
 
         // MainForm gives each of the EU configuration's ten transmitters a line.

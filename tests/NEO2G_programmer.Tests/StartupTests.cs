@@ -1,6 +1,8 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Windows.Forms;
 using NEO2G_programmer.Utilities;
 using Xunit;
 
@@ -34,6 +36,34 @@ namespace NEO2G_programmer.Tests
             Persistent.SetValue("SELECT_LANGUAGE", "en-GB");
             Assert.True(Language.Language.SetLanguage());
             Assert.Equal("Open...", Language.Language.TR("MOpen").Replace("&", ""));
+        }
+
+        // At the first start no language is loaded yet: OK with no language chosen is answered
+        // with the message, not a crash.
+        [Fact]
+        public void FirstLanguageChoiceWithoutSelectionIsRefused()
+        {
+            DataDir();
+            FieldInfo translation = typeof(Language.Language).GetField("translation", BindingFlags.NonPublic | BindingFlags.Static);
+            FieldInfo selected = typeof(Language.Language).GetField("selectedLanguage", BindingFlags.NonPublic | BindingFlags.Static);
+            object[] loaded = { translation.GetValue(null), selected.GetValue(null) };
+            translation.SetValue(null, null);
+            selected.SetValue(null, "");
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                // The user presses OK in each window: the language choice, then the message.
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        form.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                Assert.False(Language.Language.SelectLanguage());
+            }
+            translation.SetValue(null, loaded[0]);
+            selected.SetValue(null, loaded[1]);
         }
 
         // MainForm.CheckProgrammerLanguage at the first start after the installer left its markers.
