@@ -2004,6 +2004,7 @@ namespace NEO2G_programmer
             }
 
             InBuffer = (DISK_CACHE_INFORMATION)Marshal.PtrToStructure(cachePointer, typeof(DISK_CACHE_INFORMATION));
+            Marshal.FreeHGlobal(cachePointer);
             InBuffer.ReadCacheEnabled = 0;
             InBuffer.WriteCacheEnabled = 0;
             IntPtr p = Marshal.AllocHGlobal(Marshal.SizeOf(InBuffer));
@@ -2016,6 +2017,7 @@ namespace NEO2G_programmer
             {
                 CloseHandle(fileHandle);
             }
+            Marshal.FreeHGlobal(p);
             CloseHandle(fileHandle);
         }
 

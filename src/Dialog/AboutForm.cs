@@ -53,12 +53,12 @@ namespace NEO2G_programmer.Dialog
         private void CompanyEmailButton_Click(object sender, EventArgs e)
         {
             // "%0D%0A" is a percent-encoded CRLF, which starts a new line in the mailto body.
-            System.Diagnostics.Process.Start("mailto:" + CompanyEmailLabel.Text + "?subject="+ApplicationNameLabel.Text + "&body=%0D%0A" + 
-                                                ApplicationInfo.CompanyName + " %0D%0A" + 
-                                                CompanyAdress1Label.Text + " %0D%0A" +
-                                                CompanyAdress2Label.Text + " %0D%0A" +
-                                                CompanyAdress3Label.Text + " %0D%0A%0D%0A" +
-                                                ApplicationInfo.CopyrightHolder + " %0D%0A");
+            System.Diagnostics.Process.Start("mailto:" + CompanyEmailLabel.Text + "?subject="+Uri.EscapeDataString(ApplicationNameLabel.Text) + "&body=%0D%0A" + 
+                                                Uri.EscapeDataString(ApplicationInfo.CompanyName) + " %0D%0A" + 
+                                                Uri.EscapeDataString(CompanyAdress1Label.Text) + " %0D%0A" +
+                                                Uri.EscapeDataString(CompanyAdress2Label.Text) + " %0D%0A" +
+                                                Uri.EscapeDataString(CompanyAdress3Label.Text) + " %0D%0A%0D%0A" +
+                                                Uri.EscapeDataString(ApplicationInfo.CopyrightHolder) + " %0D%0A");
 
             LogFile.AddToLogFile("Trying to send an email");
         }
@@ -69,17 +69,17 @@ namespace NEO2G_programmer.Dialog
 
             // Despite its name, this variable holds the whole mailto URI, including the body that
             // lists the paths the user should attach.
-            mailSubject = "mailto:" + CompanyEmailLabel.Text + "?subject=Logs from "+ApplicationNameLabel.Text+ "&body=%0D%0A" +
-                Language.Language.TR("Add all the files in the this directory", "") + " %0D%0A" +
-                Persistent.GetValue("LOG_FILE_PATH", "") + "%0D%0A%0D%0A" +
-                Language.Language.TR("Add the following file to the email as well", "") + " %0D%0A" +
-                Persistent.GetValue("PROGRAMMER_CONFIGURATION_FILE", "") + "%0D%0A%0D%0A";
+            mailSubject = "mailto:" + CompanyEmailLabel.Text + "?subject=Logs from "+Uri.EscapeDataString(ApplicationNameLabel.Text)+ "&body=%0D%0A" +
+                Uri.EscapeDataString(Language.Language.TR("Add all the files in the this directory", "")) + " %0D%0A" +
+                Uri.EscapeDataString(Persistent.GetValue("LOG_FILE_PATH", "")) + "%0D%0A%0D%0A" +
+                Uri.EscapeDataString(Language.Language.TR("Add the following file to the email as well", "")) + " %0D%0A" +
+                Uri.EscapeDataString(Persistent.GetValue("PROGRAMMER_CONFIGURATION_FILE", "")) + "%0D%0A%0D%0A";
 
             // The last configuration file is listed only when one has been recorded.
             if (Persistent.GetValue("NEO_2G_LAST_CONFIG_FILE", "").Length > 0)
             {
-                mailSubject = mailSubject + Language.Language.TR("If possible, add the following file to the email as well", "") + " %0D%0A" +
-                                            Persistent.GetValue("NEO_2G_LAST_CONFIG_FILE", "");
+                mailSubject = mailSubject + Uri.EscapeDataString(Language.Language.TR("If possible, add the following file to the email as well", "")) + " %0D%0A" +
+                                            Uri.EscapeDataString(Persistent.GetValue("NEO_2G_LAST_CONFIG_FILE", ""));
             }
 
             System.Diagnostics.Process.Start(mailSubject);
@@ -104,6 +104,7 @@ namespace NEO2G_programmer.Dialog
                 d.ShowDialog();
             }
             catch (Exception) { /* don't care */}
+            d.Dispose();
         }
 
         /// <summary>

@@ -227,6 +227,10 @@ namespace NEO2G_programmer.Language
                 LogFile.AddToLogFile("Exception during language select " + Environment.NewLine + Environment.NewLine +  e.ToString());
                 Dialog.SimpleMessageBox.myShow(Program.myMainForm, TR("The language file is not valid~Please check the log file for more information"), "", Dialog.SimpleMessageBox.SMessType.OK);
             }
+            finally
+            {
+                languageSelectForm.Dispose();
+            }
 
             return false;
 

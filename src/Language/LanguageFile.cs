@@ -149,10 +149,10 @@ namespace NEO2G_programmer.Language
                 // Trimming comes first, so indented comment lines are skipped too.
                 if ((sLine.Length > 0) && (!sLine.StartsWith(commentCode)))
                 {
-                    // Empty entries are dropped, so "title:Hello:World" gives [title, Hello,
-                    // World] and a line like ":x" gives only [x], which is reported as an empty
-                    // key.
-                    String[] translations = sLine.Split(delimiter, StringSplitOptions.RemoveEmptyEntries);
+                    // Split at the first separator only, empty entries dropped, so "title:Hello:World"
+                    // gives [title, Hello:World] and a line like ":x" gives only [x], which is
+                    // reported as an empty key.
+                    String[] translations = sLine.Split(delimiter, 2, StringSplitOptions.RemoveEmptyEntries);
 
                     if (translations.Count() == 1)
                     {
@@ -162,8 +162,8 @@ namespace NEO2G_programmer.Language
                     else if (translations.Count() > 1)
                     {
                         key = translations[0];
-                        // Extra parts are joined with no separator, so "title:Hello:World" stores
-                        // "HelloWorld"; separator characters cannot appear in a value.
+                        // The value is everything after the first separator, so "title:Hello:World"
+                        // stores "Hello:World".
                         value = string.Join("", translations, 1, translations.Count()-1);
                         // Placeholders are expanded before the trim below, so a placeholder at
                         // either end of a value is removed along with the whitespace.
