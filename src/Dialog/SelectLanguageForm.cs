@@ -10,7 +10,7 @@ namespace NEO2G_programmer.Dialog
         public SelectLanguageForm(Control myParent)
         {
             InitializeComponent();
-            // At first start no language is loaded yet (TR would throw), so the English texts stay.
+            // At first start no language is loaded yet, so the English texts stay.
             if (Language.Language.GetCurrentLanguage().Length > 0)
             {
                 okButton.Text = Language.Language.TR("MOk", "OK");
