@@ -158,12 +158,13 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             {
                 string[] allfilelines = File.ReadAllLines(fileName, System.Text.Encoding.UTF8);
 
+                string checksumLine = "CHECKSUM " + calcCRC.ToString("X08");
                 bool signed = false;
                 for (int thelines = 0; thelines != allfilelines.Length; thelines++)
                 {
                     if (allfilelines[thelines].Trim().StartsWith("CHECKSUM"))
                     {
-                        allfilelines[thelines] = "CHECKSUM " + calcCRC.ToString("X08");
+                        allfilelines[thelines] = checksumLine;
                         signed = true;
                     }
                 }
@@ -171,7 +172,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                 if (!signed)
                 {
                     Array.Resize(ref allfilelines, allfilelines.Length + 1);
-                    allfilelines[allfilelines.Length - 1] = "CHECKSUM " + calcCRC.ToString("X08");
+                    allfilelines[allfilelines.Length - 1] = checksumLine;
                 }
                 File.WriteAllLines(fileName, allfilelines, System.Text.Encoding.UTF8);
 
