@@ -428,7 +428,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                                 {
                                     int seqNo;
                                     ProgrammerDataParameters newLine = null;
-                                    if (pdtables.myGridLineHeader[0].level2 == 0 || pdtables.myGridLineHeader[0].level2 == -2 || pdtables.myGridLineHeader[0].level2 == -3)
+                                    if (pdtables.myGridLineHeader[0].level2 == 0 || pdtables.myGridLineHeader[0].level2 == (int)PC_ParameterTable.vertical || pdtables.myGridLineHeader[0].level2 == (int)PC_ParameterTable.grid)
                                         seqNo = 1;
                                     else
                                         seqNo = pdtables.myGridLineHeader[0].level2;
@@ -586,7 +586,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                     err = true;
                 if (levels[1].Equals("*"))
                 {
-                    parameterLevel.level2 = -3;
+                    parameterLevel.level2 = (int)PC_ParameterTable.grid;
                 }
                 else
                 {
@@ -598,7 +598,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                 {
                     if (levels[2].Equals("*"))
                     {
-                        parameterLevel.level3 = -3;
+                        parameterLevel.level3 = (int)PC_ParameterTable.grid;
                     }
                     else
                     {
@@ -608,7 +608,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
                 }
                 else
                 {
-                    parameterLevel.level3 = -2;
+                    parameterLevel.level3 = (int)PC_ParameterTable.vertical;
                 }
             }
             else
