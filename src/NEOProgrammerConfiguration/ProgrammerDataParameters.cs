@@ -190,7 +190,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             }
             if (levelSplitted[0].Equals("*"))
             {
-                level1 = -3;
+                level1 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -202,7 +202,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             }
             if (levelSplitted[1].Trim().Equals("*"))
             {
-                level2 = -3;
+                level2 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -215,11 +215,11 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             // tell it from "*".
             if (levelSplitted.Length < 3)
             {
-                level3 = -2;
+                level3 = (int)Programmer.PC_ParameterTable.vertical;
             }
             else if (levelSplitted[2].Trim().Equals("*"))
             {
-                level3 = -3;
+                level3 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -555,7 +555,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             int level1;
             if (levelSplitted[0].Equals("*"))
             {
-                level1 = -3;
+                level1 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -564,7 +564,7 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             int level2;
             if (levelSplitted[1].Trim().Equals("*"))
             {
-                level2 = -3;
+                level2 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -573,11 +573,11 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             int level3;
             if (levelSplitted.Length < 3)
             {
-                level3 = -2;
+                level3 = (int)Programmer.PC_ParameterTable.vertical;
             }
             else if (levelSplitted[2].Trim().Equals("*"))
             {
-                level3 = -3;
+                level3 = (int)Programmer.PC_ParameterTable.grid;
             }
             else
             {
@@ -610,11 +610,11 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
         {
             string retString = "";
             retString = level1 + "." + level2;
-            if (level3 != -2 && level3 != -3)
+            if (level3 != (int)Programmer.PC_ParameterTable.vertical && level3 != (int)Programmer.PC_ParameterTable.grid)
             {
                 retString = retString + "." + level3;
             }
-            else if (level3 != -3)
+            else if (level3 != (int)Programmer.PC_ParameterTable.grid)
             {
                 retString = retString + ".*";
             }
