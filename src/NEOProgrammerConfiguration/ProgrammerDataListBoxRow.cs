@@ -54,15 +54,15 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             result[1] = result[1].Trim();
             if (result[1].StartsWith("\""))
             {
-                string temp;
-                string[] temp2 = result[1].Split(new char[] { '"' }, 2, StringSplitOptions.RemoveEmptyEntries);
-                if (temp2.Length < 2)
+                string afterText;
+                string[] quoteParts = result[1].Split(new char[] { '"' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                if (quoteParts.Length < 2)
                     return false;
-                _text = temp2[0].Trim();
-                temp = temp2[1].Trim();
-                if (temp.StartsWith("\""))
-                    temp = temp.Substring(1).Trim();
-                result = temp.Split(new char[] { ',' });
+                _text = quoteParts[0].Trim();
+                afterText = quoteParts[1].Trim();
+                if (afterText.StartsWith("\""))
+                    afterText = afterText.Substring(1).Trim();
+                result = afterText.Split(new char[] { ',' });
             }
             else
             {
@@ -80,9 +80,9 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             if (result[1].StartsWith("\""))
             {
                 _value = "";
-                string[] temp2 = result[1].Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries);
-                if (temp2.Length > 0)
-                    _value = temp2[0].Trim();
+                string[] quoteParts = result[1].Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries);
+                if (quoteParts.Length > 0)
+                    _value = quoteParts[0].Trim();
             }
 
             myID = _id;
