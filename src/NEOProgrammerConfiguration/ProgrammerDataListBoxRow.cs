@@ -33,16 +33,16 @@ namespace NEO2G_programmer.NEOProgrammerConfiguration
             string[] result = line.Split(new char[] { ':' },StringSplitOptions.RemoveEmptyEntries);
             if (result.Length != 2)
                 return false;
-            string[] result2 = result[0].Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
-            if (result2.Length != 2)
+            string[] idAndRow = result[0].Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
+            if (idAndRow.Length != 2)
                 return false;
 
-            Int32.TryParse(result2[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out readInteger);
+            Int32.TryParse(idAndRow[0], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out readInteger);
             if (readInteger < 1 || readInteger > 255)
                 return false;
             _id = readInteger;
             
-            Int32.TryParse(result2[1], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out readInteger);
+            Int32.TryParse(idAndRow[1], System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out readInteger);
             if (readInteger < 1 || readInteger > 255)
             {
                 LogFile.AddToLogFile("ERROR: Wrong format on listbox line '" + line + "'");
