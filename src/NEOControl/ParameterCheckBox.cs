@@ -21,7 +21,7 @@ namespace NEO2G_programmer.NEOControl
 			SuspendLayout();
 			this.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
 			this.Font = newFont;
-			this.Anchor = ((AnchorStyles)(AnchorStyles.Left));
+			this.Anchor = AnchorStyles.Left;
 			this.AutoSize = false;
 			CheckAlign = ContentAlignment.MiddleLeft;
 			this.CheckedChanged += new EventHandler(checkBox_CheckedChanged);
