@@ -81,7 +81,7 @@ namespace NEO2G_programmer.NEOControl
 
             // Ctrl+V (22) and Ctrl+C (3) go through here; a paste is checked later in WndProc.
             if ((e.KeyChar == 22 || e.KeyChar == 3) &&
-                ((Keys)Control.ModifierKeys & Keys.Control) == Keys.Control)
+                (Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 return;
             }

@@ -92,7 +92,7 @@ namespace NEO2G_programmer.NEOControl.List
             }
 
             if ((e.KeyChar == 22 || e.KeyChar==3) &&
-                ((Keys)Control.ModifierKeys & Keys.Control) == Keys.Control)
+                (Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 return;
             }

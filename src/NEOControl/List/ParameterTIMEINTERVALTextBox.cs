@@ -134,7 +134,7 @@ namespace NEO2G_programmer.NEOControl.List
             string keyInput = e.KeyChar.ToString();
 
             if ((e.KeyChar == 22 || e.KeyChar == 3) &&
-                ((Keys)Control.ModifierKeys & Keys.Control) == Keys.Control)
+                (Control.ModifierKeys & Keys.Control) == Keys.Control)
             {
                 return;
             }
