@@ -243,7 +243,7 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval;
 									if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+										mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
 									}
 								}
 								else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -251,7 +251,7 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval = 0;
 									if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+										mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
 									}
 								}
 							}
@@ -268,7 +268,7 @@ namespace NEO2G_programmer.NEOControl
 										uint uintval;
 										if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+											mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
 										}
 									}
 									else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -276,7 +276,7 @@ namespace NEO2G_programmer.NEOControl
 										uint uintval = 0;
 										if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+											mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
 										}
 									}
 								}
@@ -304,7 +304,7 @@ namespace NEO2G_programmer.NEOControl
 								uint uintval;
 								if (uint.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out uintval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+									mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
