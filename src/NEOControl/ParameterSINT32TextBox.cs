@@ -84,7 +84,7 @@ namespace NEO2G_programmer.NEOControl
             }
 
             // Allow backspace
-            if (e.KeyChar == (char)8)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 return;
             }
