@@ -275,7 +275,6 @@ namespace NEO2G_programmer.NEOControl
         private void comboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (myParameter.GetSource() == null) return;
-            int SelectedIndex = this.SelectedIndex;
             Item selectedMenuItem = (Item)Items[SelectedIndex];
 
             switch (myParameter.GetSource().dataType)

@@ -307,7 +307,6 @@ namespace NEO2G_programmer.NEOControl
         {
             //Do exist sources?
             if (sources == null) return;
-            int SelectedIndex = this.SelectedIndex;
             Item selectedMenuItem = (Item)Items[SelectedIndex];
             performCommand(selectedMenuItem.Value);
         }
