@@ -174,7 +174,7 @@ namespace NEO2G_programmer.NEOControl
 		protected override void OnLeave(EventArgs e)
 		{
 			base.OnLeave(e);
-			int Level1, Level2, colid;
+			int Level2, Level3, colid;
 			for (int Rcnt = 0; Rcnt < Rows.Count; Rcnt++)
 			{
 				for (int Ccnt = 0; Ccnt < mySrc.myGridColumnHeader.Count; Ccnt++)
@@ -184,13 +184,13 @@ namespace NEO2G_programmer.NEOControl
 					// and a row whose header stands for every line, use the 1-based row number.
 					if (Rcnt >= 0 && Rcnt < mySrc.myGridLineHeader.Count && mySrc.myGridLineHeader[Rcnt].level2 > 0)
 					{
-						Level1 = mySrc.myGridLineHeader[Rcnt].level2;
+						Level2 = mySrc.myGridLineHeader[Rcnt].level2;
 					}
 					else
 					{
-						Level1 = Rcnt + 1;
+						Level2 = Rcnt + 1;
 					}
-					Level2 = mySrc.myGridColumnHeader[Ccnt].level3;
+					Level3 = mySrc.myGridColumnHeader[Ccnt].level3;
 					// An empty cell is cleared and its block item marked invalid instead of being
 					// written, as handled in the else branch.
 					if (Rows[Rcnt].Cells[colid].EditedFormattedValue.ToString().Length > 0)
@@ -199,11 +199,11 @@ namespace NEO2G_programmer.NEOControl
 						{
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (bool) Rows[Rcnt].Cells[colid].EditedFormattedValue);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (bool) Rows[Rcnt].Cells[colid].EditedFormattedValue);
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (bool)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (bool)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("Single"))
@@ -213,12 +213,12 @@ namespace NEO2G_programmer.NEOControl
 							{
 								if (float.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out fval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, fval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, fval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (float)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (float)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("String"))
@@ -234,7 +234,7 @@ namespace NEO2G_programmer.NEOControl
 							}
 							if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.STRING)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, val);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, val);
 							}
 							else if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.UINT)
 							{
@@ -243,7 +243,7 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval;
 									if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
+										mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 									}
 								}
 								else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -251,24 +251,24 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval = 0;
 									if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
+										mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 									}
 								}
 							}
 							else if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.BLOCK)
 							{
-								if (mySrc.myDataBlockSource.blockItem[0, Level2].dataType == ConfigDataTop.ConfigItemType.STRING)
+								if (mySrc.myDataBlockSource.blockItem[0, Level3].dataType == ConfigDataTop.ConfigItemType.STRING)
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, val);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, val);
 								}
-								else if (mySrc.myDataBlockSource.blockItem[0, Level2].dataType == ConfigDataTop.ConfigItemType.UINT)
+								else if (mySrc.myDataBlockSource.blockItem[0, Level3].dataType == ConfigDataTop.ConfigItemType.UINT)
 								{
 									if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
 									{
 										uint uintval;
 										if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
+											mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 										}
 									}
 									else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -276,7 +276,7 @@ namespace NEO2G_programmer.NEOControl
 										uint uintval = 0;
 										if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
+											mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 										}
 									}
 								}
@@ -289,12 +289,12 @@ namespace NEO2G_programmer.NEOControl
 								int intval;
 								if (int.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out intval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, intval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, intval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (int)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (int)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("UInt32"))
@@ -304,12 +304,12 @@ namespace NEO2G_programmer.NEOControl
 								uint uintval;
 								if (uint.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out uintval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, uintval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("DateTime"))
@@ -325,9 +325,9 @@ namespace NEO2G_programmer.NEOControl
 								catch (System.FormatException)
 								{
 									Rows[Rcnt].Cells[colid].Value = null;
-									if (Level1 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level2 < mySrc.myDataBlockSource.blockItem.GetLength(1))
+									if (Level2 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level3 < mySrc.myDataBlockSource.blockItem.GetLength(1))
 									{
-										mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+										mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 									}
 									continue;
 								}
@@ -339,7 +339,7 @@ namespace NEO2G_programmer.NEOControl
 							// Clock time is stored as minutes since midnight, for example 13:45
 							// gives 825. The value is named msec but holds minutes.
 							msecval = val.Hour * 60 + val.Minute;
-							mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)msecval);
+							mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)msecval);
 
 						}
 
@@ -347,9 +347,9 @@ namespace NEO2G_programmer.NEOControl
 					else
 					{
 						Rows[Rcnt].Cells[colid].Value = null;
-						if (Level1 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level2 < mySrc.myDataBlockSource.blockItem.GetLength(1))
+						if (Level2 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level3 < mySrc.myDataBlockSource.blockItem.GetLength(1))
 						{
-							mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+							mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 						}
 					}
 
@@ -367,16 +367,16 @@ namespace NEO2G_programmer.NEOControl
 						colid = Ccnt + 1;
 						if (DeleteRow >= 0 && DeleteRow < mySrc.myGridLineHeader.Count)
 						{
-							Level1 = mySrc.myGridLineHeader[DeleteRow].level2;
+							Level2 = mySrc.myGridLineHeader[DeleteRow].level2;
 						}
 						else
 						{
-							Level1 = DeleteRow + 1;
+							Level2 = DeleteRow + 1;
 						}
-						Level2 = mySrc.myGridColumnHeader[Ccnt].level3;
+						Level3 = mySrc.myGridColumnHeader[Ccnt].level3;
 						try
 						{
-							mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+							mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 						}
 						catch (Exception) { }
 					}
