@@ -314,7 +314,7 @@ namespace NEO2G_programmer.NEOControl
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("DateTime"))
 						{
-							long msecval;
+							long minuteval;
 							DateTime val = DateTime.Now;
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
@@ -337,9 +337,9 @@ namespace NEO2G_programmer.NEOControl
 								val = (DateTime)Rows[Rcnt].Cells[colid].Value;
 							}
 							// Clock time is stored as minutes since midnight, for example 13:45
-							// gives 825. The value is named msec but holds minutes.
-							msecval = val.Hour * 60 + val.Minute;
-							mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)msecval);
+							// gives 825.
+							minuteval = val.Hour * 60 + val.Minute;
+							mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)minuteval);
 
 						}
 
