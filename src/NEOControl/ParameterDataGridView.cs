@@ -93,16 +93,16 @@ namespace NEO2G_programmer.NEOControl
 		void ParameterDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
 			int Rcnt = e.RowIndex;
-			ParameterDataGridView tmpGrid = sender as ParameterDataGridView;
+			ParameterDataGridView grid = sender as ParameterDataGridView;
 			if (e.ColumnIndex >= 0)
 			{
-				if (tmpGrid.CurrentCell.ValueType == typeof(string))
+				if (grid.CurrentCell.ValueType == typeof(string))
 				{
-					if (e.ColumnIndex <= tmpGrid.mySrc.myGridColumnHeader.Count)
+					if (e.ColumnIndex <= grid.mySrc.myGridColumnHeader.Count)
 					{
-						if (tmpGrid.mySrc.myGridColumnHeader[e.ColumnIndex - 1].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
+						if (grid.mySrc.myGridColumnHeader[e.ColumnIndex - 1].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
 						{
-							string val = (string)tmpGrid.CurrentCell.Value;
+							string val = (string)grid.CurrentCell.Value;
 							short val_int = 0;
 							bool error = false;
 							// Int16 parsing with HexNumber accepts up to FFFF, with 8000 to FFFF
@@ -111,11 +111,11 @@ namespace NEO2G_programmer.NEOControl
 							if (System.Int16.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out val_int))
 							{
 								error = (val_int == 0);
-								tmpGrid.CurrentCell.Value = String.Format("{0:X4}", val_int);
+								grid.CurrentCell.Value = String.Format("{0:X4}", val_int);
 							}
 							else if(val == null || val.Length == 0 )
 							{
-								tmpGrid.CurrentCell.Value = null;
+								grid.CurrentCell.Value = null;
 							}
 							else
 							{
@@ -123,10 +123,10 @@ namespace NEO2G_programmer.NEOControl
 							}
 							if (error == true)
 							{
-								tmpGrid.CurrentCell.Value = null;
+								grid.CurrentCell.Value = null;
 								// Invalid HEX number, for XML ini edited file.
-								DataGridViewDataErrorEventArgs anError = new DataGridViewDataErrorEventArgs(new Exception("Invalid HEX number"), tmpGrid.CurrentCell.ColumnIndex, tmpGrid.CurrentCell.RowIndex, default(DataGridViewDataErrorContexts));
-								ParameterDataGridView_DataError(tmpGrid, anError);
+								DataGridViewDataErrorEventArgs anError = new DataGridViewDataErrorEventArgs(new Exception("Invalid HEX number"), grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, default(DataGridViewDataErrorContexts));
+								ParameterDataGridView_DataError(grid, anError);
 							}
 						}
 					}
@@ -388,13 +388,13 @@ namespace NEO2G_programmer.NEOControl
 		}
 		void ParameterDataGridView_DataError(object sender, DataGridViewDataErrorEventArgs anError)
 		{
-			ParameterDataGridView tmpGrid = (ParameterDataGridView) sender;
+			ParameterDataGridView grid = (ParameterDataGridView) sender;
 			string errmsg = "";
 			// Any combo box value that is not in the item list ends the whole application after
 			// the message is shown.
 			if (anError.Exception.Message.Length >= 24 && anError.Exception.Message.Substring(0, 24).Equals("DataGridViewComboBoxCell"))
 			{
-				errmsg = Language.Language.TR("Combobox in column '" + this.Columns[anError.ColumnIndex].HeaderText.ToString() + "' does not contain value '" + tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value + "'");
+				errmsg = Language.Language.TR("Combobox in column '" + this.Columns[anError.ColumnIndex].HeaderText.ToString() + "' does not contain value '" + grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value + "'");
 				errmsg += System.Environment.NewLine;
 				SimpleMessageBox.myShow(Program.myMainForm, errmsg, "", SimpleMessageBox.SMessType.OK);
 				Application.Exit();
@@ -404,13 +404,13 @@ namespace NEO2G_programmer.NEOControl
 			int anErrorVal = 0;
 			errmsg = Language.Language.TR("Input value was not in a correct format '" + anErrorVal + "'");
 			errmsg += System.Environment.NewLine;
-			Type ftype = tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ValueType;
+			Type ftype = grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ValueType;
 			string name = ftype.FullName;
 			if (name != "System.String")
 			{
 				// For non-string cells the bad value is replaced with its type's zero (00:00 for
 				// a time), so the cell holds a value of its type again.
-				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = Activator.CreateInstance(ftype);
+				grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = Activator.CreateInstance(ftype);
 			}
 			switch (name)
 			{
@@ -438,8 +438,8 @@ namespace NEO2G_programmer.NEOControl
 			SimpleMessageBox.myShow(Program.myMainForm, errmsg, "", SimpleMessageBox.SMessType.OK);
 			if (anError.Exception is System.Data.ConstraintException)
 			{
-				tmpGrid.Rows[anError.RowIndex].ErrorText = "an error";
-				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ErrorText = "an error";
+				grid.Rows[anError.RowIndex].ErrorText = "an error";
+				grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ErrorText = "an error";
 				anError.ThrowException = false;
 			}
 		}
