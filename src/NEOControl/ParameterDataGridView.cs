@@ -507,14 +507,14 @@ namespace NEO2G_programmer.NEOControl
 
 			else if (e.KeyCode == Keys.Delete)
 			{
-				bool row0 = true;
+				bool onlyLabelColumn = true;
 				foreach (DataGridViewCell cell in SelectedCells)
 				{
-					row0 &= (cell.ColumnIndex == 0);
+					onlyLabelColumn &= (cell.ColumnIndex == 0);
 				}
 				// When only the label column is selected and the table size can vary, Delete
 				// removes rows. Otherwise it clears the selected cells.
-				if (row0 == true && mySrc.MinGridSize < mySrc.MaxGridSize)
+				if (onlyLabelColumn == true && mySrc.MinGridSize < mySrc.MaxGridSize)
 				{
 					PerformDeleteRowsCommand();
 				}
