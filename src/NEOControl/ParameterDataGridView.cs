@@ -502,7 +502,7 @@ namespace NEO2G_programmer.NEOControl
 			// cell. The paste is clipped at the grid's right and bottom edges.
 			if (e.KeyCode == Keys.V && e.Modifiers == Keys.Control)
 			{
-				PerformCopyCellsCommand(e);
+				PerformPasteCellsCommand(e);
 			}
 
 			else if (e.KeyCode == Keys.Delete)
@@ -525,7 +525,7 @@ namespace NEO2G_programmer.NEOControl
 			}
 			base.OnKeyDown(e);
 		}
-		private void PerformCopyCellsCommand(KeyEventArgs e)
+		private void PerformPasteCellsCommand(KeyEventArgs e)
 		{
 			//We split up each row
 			char[] lineDelimiters = new char[] { '\r', '\n' };
