@@ -529,7 +529,7 @@ namespace NEO2G_programmer.NEOControl
 		{
 			//We split up each row
 			char[] lineDelimiters = new char[] { '\r', '\n' };
-			char[] rowDelimiters = new char[] { '\t' };
+			char[] cellDelimiters = new char[] { '\t' };
 
 			String clipText = (String)Clipboard.GetDataObject().GetData(DataFormats.Text);
 			if (clipText == null)
@@ -547,14 +547,14 @@ namespace NEO2G_programmer.NEOControl
 			//We loop through each line, splitting it up into separate cell values. 
 			for (int lineIndex = 0; lineIndex < Math.Min(lines.Length, Rows.Count - rowIndex); lineIndex++)
 			{
-				String[] rows = lines[lineIndex].Split(rowDelimiters);
+				String[] cells = lines[lineIndex].Split(cellDelimiters);
 
 				//We loop through each cell value and translate it into a .Net object, ready to insert it into our cell. 
-				for (int cellIndex = 0; cellIndex < Math.Min(rows.Length, Columns.Count - columnIndex); cellIndex++)
+				for (int cellIndex = 0; cellIndex < Math.Min(cells.Length, Columns.Count - columnIndex); cellIndex++)
 				{
 					int colIndex = columnIndex + cellIndex;
 					int rIndex = rowIndex + lineIndex;
-					string value = rows[cellIndex];
+					string value = cells[cellIndex];
 					// Only text box columns are filled. A value is skipped if it is longer than
 					// MaxInputLength or fails the parse for the cell type, so the cell keeps its
 					// old content.
