@@ -281,7 +281,7 @@ namespace NEO2G_programmer.NEOControl
             {
                 case ConfigDataTop.ConfigItemType.BOOL:
                     {
-                        ConfigDataBool temp = (ConfigDataBool)myParameter.GetSource();
+                        ConfigDataBool src = (ConfigDataBool)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
@@ -292,18 +292,18 @@ namespace NEO2G_programmer.NEOControl
                         // Only "1" gives true. Any other value text, "0" included, gives false.
                         if (selectedMenuItem.Value.Equals("1"))
                         {
-                            temp.val = true;
+                            src.val = true;
                         }
                         else
                         {
-                            temp.val = false;
+                            src.val = false;
                         }
 
                         break;
                     }
                 case ConfigDataTop.ConfigItemType.FLOAT:
                     {
-                        ConfigDataFloat temp = (ConfigDataFloat)myParameter.GetSource();
+                        ConfigDataFloat src = (ConfigDataFloat)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
@@ -312,12 +312,12 @@ namespace NEO2G_programmer.NEOControl
                         }
                         float val = 0;
                         float.TryParse(selectedMenuItem.Value, out val);
-                        temp.val = val;
+                        src.val = val;
                         break;
                     }
                 case ConfigDataTop.ConfigItemType.RTC:
                     {
-                        ConfigDataRTC temp = (ConfigDataRTC)myParameter.GetSource();
+                        ConfigDataRTC src = (ConfigDataRTC)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
@@ -325,13 +325,13 @@ namespace NEO2G_programmer.NEOControl
                             return;
                         }
                         // It is a time date object now
-                        temp.val = "2000-01-01 10:00:00";
+                        src.val = "2000-01-01 10:00:00";
 
                         break;
                     }
                 case ConfigDataTop.ConfigItemType.SINT:
                     {
-                        ConfigDataSInt32 temp = (ConfigDataSInt32)myParameter.GetSource();
+                        ConfigDataSInt32 src = (ConfigDataSInt32)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
@@ -340,25 +340,25 @@ namespace NEO2G_programmer.NEOControl
                         }
                         int val = 0;
                         int.TryParse(selectedMenuItem.Value, out val);
-                        temp.val = val;
+                        src.val = val;
 
                         break;
                     }
                 case ConfigDataTop.ConfigItemType.STRING:
                     {
-                        ConfigDataString temp = (ConfigDataString)myParameter.GetSource();
+                        ConfigDataString src = (ConfigDataString)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
                             myParameter.GetSource().valid = false;
                             return;
                         }
-                        temp.val = selectedMenuItem.Value;
+                        src.val = selectedMenuItem.Value;
                         break;
                     }
                 case ConfigDataTop.ConfigItemType.UINT:
                     {
-                        ConfigDataUInt32 temp = (ConfigDataUInt32)myParameter.GetSource();
+                        ConfigDataUInt32 src = (ConfigDataUInt32)myParameter.GetSource();
 
                         if (selectedMenuItem.Name.Equals(ParameterComboBox.NoListBoxValueString))
                         {
@@ -367,7 +367,7 @@ namespace NEO2G_programmer.NEOControl
                         }
                         uint val = 0;
                         uint.TryParse(selectedMenuItem.Value, out val);
-                        temp.val = val;
+                        src.val = val;
 
                         break;
                     }
