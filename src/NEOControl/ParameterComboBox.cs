@@ -69,10 +69,10 @@ namespace NEO2G_programmer.NEOControl
                         // has three items.
                         if (Items.Count != 3)
                         {
-                            string tempString = myLB.ID + System.Environment.NewLine;
-                            tempString += "Error: Listbox definition " + myLB.ID +
+                            string errorText = myLB.ID + System.Environment.NewLine;
+                            errorText += "Error: Listbox definition " + myLB.ID +
                                   " is not boolean" + System.Environment.NewLine + System.Environment.NewLine + System.Environment.NewLine;
-                            throw new Exception(tempString);
+                            throw new Exception(errorText);
                         }
                         if (src.valid)
                         {
@@ -201,16 +201,16 @@ namespace NEO2G_programmer.NEOControl
             {
                 if (selectedId < 0)
                 {
-                    string tempString = myLB.ID + System.Environment.NewLine;
-                    tempString += "Error: Listbox definition " + myLB.ID +
+                    string errorText = myLB.ID + System.Environment.NewLine;
+                    errorText += "Error: Listbox definition " + myLB.ID +
                               " does not contain value '" + val + "'" + System.Environment.NewLine;
                     // The cast assumes every source here is also a ConfigDataLev, so the error
                     // text can name its three levels.
-                    tempString += "Value of parameter " + ((ConfigDataLev)myParameter.GetSource()).level1 + "." +
+                    errorText += "Value of parameter " + ((ConfigDataLev)myParameter.GetSource()).level1 + "." +
                                   ((ConfigDataLev)myParameter.GetSource()).level2 + "." +
                                   ((ConfigDataLev)myParameter.GetSource()).level3 +
                                   "  is invalid according to listbox " + myLB.ID + System.Environment.NewLine + System.Environment.NewLine + System.Environment.NewLine;
-                    throw new Exception(tempString);
+                    throw new Exception(errorText);
                 }
                 // Setting SelectedIndex fires the handler, which writes the matched value back
                 // into the source.
