@@ -24,7 +24,7 @@ namespace NEO2G_programmer.NEOControl
             // Width is sized to the text of float.MinValue, about the widest default float string,
             // so any value fits.
             int longest = TextRenderer.MeasureText(System.Single.MinValue.ToString(), Font).Width;
-            ConfigDataFloat temp = null;
+            ConfigDataFloat src = null;
             this.MaxLength = newParameter.inputLength;
             this.Width = longest;
             this.BorderStyle = System.Windows.Forms.BorderStyle.None;
@@ -36,14 +36,14 @@ namespace NEO2G_programmer.NEOControl
             }
             // The cast throws if the parameter's source is not a ConfigDataFloat. A null source
             // gives a binding with no data.
-            temp = (ConfigDataFloat)myParameter.GetSource();
+            src = (ConfigDataFloat)myParameter.GetSource();
             this.DataBindings.Clear();
             components = new System.ComponentModel.Container();
             this.configDataFloatBindingSource = new System.Windows.Forms.BindingSource(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.configDataFloatBindingSource)).BeginInit();
             this.SuspendLayout();
 
-            configDataFloatBindingSource.DataSource = temp;
+            configDataFloatBindingSource.DataSource = src;
 
             // The true argument turns on formatting, so values are converted through the standard
             // type converters in both directions.
