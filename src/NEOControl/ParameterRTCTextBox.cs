@@ -27,9 +27,9 @@ namespace NEO2G_programmer.NEOControl
             this.Font = newFont;
             // Width is the length of inputLength copies of 'W', a wide glyph, so any allowed text
             // fits; an inputLength of 0 gives an empty string and so no width.
-            int val = TextRenderer.MeasureText(m.PadRight(myParameter.inputLength, 'W'), this.Font).Width;
+            int width = TextRenderer.MeasureText(m.PadRight(myParameter.inputLength, 'W'), this.Font).Width;
             this.MaxLength = myParameter.inputLength;
-            this.Width = val;
+            this.Width = width;
             this.BorderStyle = BorderStyle.None;
             this.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             this.AutoSize = true;

@@ -20,7 +20,7 @@ namespace NEO2G_programmer.NEOControl
 
         public ParameterSINT32TextBox(ref ProgrammerDataParameters newParameter, Font newFont)
         {
-            int val;
+            int width;
             ConfigDataSInt32 c = null;
 
             this.SuspendLayout();
@@ -30,10 +30,10 @@ namespace NEO2G_programmer.NEOControl
             this.Font = newFont;
             // Int32.MinValue has the most characters of any Int32 value, so it sets a width that
             // fits every value.
-            val = TextRenderer.MeasureText(Int32.MinValue.ToString(), newFont).Width;
+            width = TextRenderer.MeasureText(Int32.MinValue.ToString(), newFont).Width;
             this.BorderStyle = BorderStyle.None;
             this.Anchor = AnchorStyles.Left;
-            this.Width = val;
+            this.Width = width;
             this.AutoSize = true;
             if (myParameter.accessType == ProgrammerDataParameters.ParameterAccessType.READ)
             {
