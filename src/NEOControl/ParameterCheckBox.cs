@@ -16,7 +16,7 @@ namespace NEO2G_programmer.NEOControl
 		private bool readOnly = false;
 		private BindingSource configDataBoolBindingSource;
 		private System.ComponentModel.IContainer components;
-		public ParameterCheckBox(ProgrammerDataParameters.ParameterAccessType newReadOnly, ref ConfigDataBool newSrc, Font newFont)
+		public ParameterCheckBox(ProgrammerDataParameters.ParameterAccessType newAccessType, ref ConfigDataBool newSrc, Font newFont)
 		{
 			SuspendLayout();
 			this.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
@@ -25,7 +25,7 @@ namespace NEO2G_programmer.NEOControl
 			this.AutoSize = false;
 			CheckAlign = ContentAlignment.MiddleLeft;
 			this.CheckedChanged += new EventHandler(checkBox_CheckedChanged);
-			if (newReadOnly == ProgrammerDataParameters.ParameterAccessType.READ)
+			if (newAccessType == ProgrammerDataParameters.ParameterAccessType.READ)
 			{
 				readOnly = true;
 			}
