@@ -41,13 +41,13 @@ namespace NEO2G_programmer.NEOControl.List
                 if (UInt32.TryParse(value, out timeValue))
                 {
 
-                    // Although the names say hours and seconds, the split is hours and minutes:
+                    // The split is hours and minutes:
                     // for example 135 becomes "02:15". Values of 1440 or more give an hour of 24
                     // or more, which the getter then reads back as "0".
-                    uint timeSec = timeValue % 60;
+                    uint timeMin = timeValue % 60;
                     uint timeHour = timeValue / 60;
 
-                    Text = timeHour.ToString("D2") + ":" + timeSec.ToString("D2");
+                    Text = timeHour.ToString("D2") + ":" + timeMin.ToString("D2");
                 }
             }
 
