@@ -16,16 +16,16 @@ namespace NEO2G_programmer.NEOControl
 		private bool readOnly = false;
 		private BindingSource configDataBoolBindingSource;
 		private System.ComponentModel.IContainer components;
-		public ParameterCheckBox(ProgrammerDataParameters.ParameterAccessType newReadOnly, ref ConfigDataBool newSrc, Font newFont)
+		public ParameterCheckBox(ProgrammerDataParameters.ParameterAccessType newAccessType, ref ConfigDataBool newSrc, Font newFont)
 		{
 			SuspendLayout();
 			this.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
 			this.Font = newFont;
-			this.Anchor = ((AnchorStyles)(AnchorStyles.Left));
+			this.Anchor = AnchorStyles.Left;
 			this.AutoSize = false;
 			CheckAlign = ContentAlignment.MiddleLeft;
 			this.CheckedChanged += new EventHandler(checkBox_CheckedChanged);
-			if (newReadOnly == ProgrammerDataParameters.ParameterAccessType.READ)
+			if (newAccessType == ProgrammerDataParameters.ParameterAccessType.READ)
 			{
 				readOnly = true;
 			}

@@ -93,16 +93,16 @@ namespace NEO2G_programmer.NEOControl
 		void ParameterDataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
 		{
 			int Rcnt = e.RowIndex;
-			ParameterDataGridView tmpGrid = sender as ParameterDataGridView;
+			ParameterDataGridView grid = sender as ParameterDataGridView;
 			if (e.ColumnIndex >= 0)
 			{
-				if (tmpGrid.CurrentCell.ValueType == typeof(string))
+				if (grid.CurrentCell.ValueType == typeof(string))
 				{
-					if (e.ColumnIndex <= tmpGrid.mySrc.myGridColumnHeader.Count)
+					if (e.ColumnIndex <= grid.mySrc.myGridColumnHeader.Count)
 					{
-						if (tmpGrid.mySrc.myGridColumnHeader[e.ColumnIndex - 1].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
+						if (grid.mySrc.myGridColumnHeader[e.ColumnIndex - 1].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
 						{
-							string val = (string)tmpGrid.CurrentCell.Value;
+							string val = (string)grid.CurrentCell.Value;
 							short val_int = 0;
 							bool error = false;
 							// Int16 parsing with HexNumber accepts up to FFFF, with 8000 to FFFF
@@ -111,11 +111,11 @@ namespace NEO2G_programmer.NEOControl
 							if (System.Int16.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out val_int))
 							{
 								error = (val_int == 0);
-								tmpGrid.CurrentCell.Value = String.Format("{0:X4}", val_int);
+								grid.CurrentCell.Value = String.Format("{0:X4}", val_int);
 							}
 							else if(val == null || val.Length == 0 )
 							{
-								tmpGrid.CurrentCell.Value = null;
+								grid.CurrentCell.Value = null;
 							}
 							else
 							{
@@ -123,10 +123,10 @@ namespace NEO2G_programmer.NEOControl
 							}
 							if (error == true)
 							{
-								tmpGrid.CurrentCell.Value = null;
+								grid.CurrentCell.Value = null;
 								// Invalid HEX number, for XML ini edited file.
-								DataGridViewDataErrorEventArgs anError = new DataGridViewDataErrorEventArgs(new Exception("Invalid HEX number"), tmpGrid.CurrentCell.ColumnIndex, tmpGrid.CurrentCell.RowIndex, default(DataGridViewDataErrorContexts));
-								ParameterDataGridView_DataError(tmpGrid, anError);
+								DataGridViewDataErrorEventArgs anError = new DataGridViewDataErrorEventArgs(new Exception("Invalid HEX number"), grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, default(DataGridViewDataErrorContexts));
+								ParameterDataGridView_DataError(grid, anError);
 							}
 						}
 					}
@@ -174,7 +174,7 @@ namespace NEO2G_programmer.NEOControl
 		protected override void OnLeave(EventArgs e)
 		{
 			base.OnLeave(e);
-			int Level1, Level2, colid;
+			int Level2, Level3, colid;
 			for (int Rcnt = 0; Rcnt < Rows.Count; Rcnt++)
 			{
 				for (int Ccnt = 0; Ccnt < mySrc.myGridColumnHeader.Count; Ccnt++)
@@ -184,13 +184,13 @@ namespace NEO2G_programmer.NEOControl
 					// and a row whose header stands for every line, use the 1-based row number.
 					if (Rcnt >= 0 && Rcnt < mySrc.myGridLineHeader.Count && mySrc.myGridLineHeader[Rcnt].level2 > 0)
 					{
-						Level1 = mySrc.myGridLineHeader[Rcnt].level2;
+						Level2 = mySrc.myGridLineHeader[Rcnt].level2;
 					}
 					else
 					{
-						Level1 = Rcnt + 1;
+						Level2 = Rcnt + 1;
 					}
-					Level2 = mySrc.myGridColumnHeader[Ccnt].level3;
+					Level3 = mySrc.myGridColumnHeader[Ccnt].level3;
 					// An empty cell is cleared and its block item marked invalid instead of being
 					// written, as handled in the else branch.
 					if (Rows[Rcnt].Cells[colid].EditedFormattedValue.ToString().Length > 0)
@@ -199,11 +199,11 @@ namespace NEO2G_programmer.NEOControl
 						{
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (bool) Rows[Rcnt].Cells[colid].EditedFormattedValue);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (bool) Rows[Rcnt].Cells[colid].EditedFormattedValue);
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (bool)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (bool)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("Single"))
@@ -213,12 +213,12 @@ namespace NEO2G_programmer.NEOControl
 							{
 								if (float.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out fval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, fval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, fval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (float)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (float)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("String"))
@@ -234,7 +234,7 @@ namespace NEO2G_programmer.NEOControl
 							}
 							if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.STRING)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, val);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, val);
 							}
 							else if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.UINT)
 							{
@@ -243,7 +243,7 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval;
 									if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+										mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 									}
 								}
 								else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -251,24 +251,24 @@ namespace NEO2G_programmer.NEOControl
 									uint uintval = 0;
 									if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 									{
-										mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+										mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 									}
 								}
 							}
 							else if (mySrc.myDataBlockSource.dataType == ConfigDataTop.ConfigItemType.BLOCK)
 							{
-								if (mySrc.myDataBlockSource.blockItem[0, Level2].dataType == ConfigDataTop.ConfigItemType.STRING)
+								if (mySrc.myDataBlockSource.blockItem[0, Level3].dataType == ConfigDataTop.ConfigItemType.STRING)
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, val);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, val);
 								}
-								else if (mySrc.myDataBlockSource.blockItem[0, Level2].dataType == ConfigDataTop.ConfigItemType.UINT)
+								else if (mySrc.myDataBlockSource.blockItem[0, Level3].dataType == ConfigDataTop.ConfigItemType.UINT)
 								{
 									if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.HEX)
 									{
 										uint uintval;
 										if (uint.TryParse(val, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+											mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 										}
 									}
 									else if (mySrc.myGridColumnHeader[Ccnt].dataType == ProgrammerDataParameters.ParameterDataType.TIMEINTERVAL)
@@ -276,7 +276,7 @@ namespace NEO2G_programmer.NEOControl
 										uint uintval = 0;
 										if (ParameterTIMEINTERVALTextBox.TimeIntervalTryParse(val, out uintval))
 										{
-											mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+											mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 										}
 									}
 								}
@@ -289,12 +289,12 @@ namespace NEO2G_programmer.NEOControl
 								int intval;
 								if (int.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out intval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, intval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, intval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (int)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (int)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("UInt32"))
@@ -304,17 +304,17 @@ namespace NEO2G_programmer.NEOControl
 								uint uintval;
 								if (uint.TryParse((string)Rows[Rcnt].Cells[colid].EditedFormattedValue, out uintval))
 								{
-									mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)uintval);
+									mySrc.myDataBlockSource.SetData(Level2, Level3, uintval);
 								}
 							}
 							else if (Rows[Rcnt].Cells[colid].Value != null)
 							{
-								mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)Rows[Rcnt].Cells[colid].Value);
+								mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)Rows[Rcnt].Cells[colid].Value);
 							}
 						}
 						else if (Rows[Rcnt].Cells[colid].ValueType.Name.Equals("DateTime"))
 						{
-							long msecval;
+							long minuteval;
 							DateTime val = DateTime.Now;
 							if (Rows[Rcnt].Cells[colid].IsInEditMode)
 							{
@@ -325,9 +325,9 @@ namespace NEO2G_programmer.NEOControl
 								catch (System.FormatException)
 								{
 									Rows[Rcnt].Cells[colid].Value = null;
-									if (Level1 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level2 < mySrc.myDataBlockSource.blockItem.GetLength(1))
+									if (Level2 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level3 < mySrc.myDataBlockSource.blockItem.GetLength(1))
 									{
-										mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+										mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 									}
 									continue;
 								}
@@ -337,9 +337,9 @@ namespace NEO2G_programmer.NEOControl
 								val = (DateTime)Rows[Rcnt].Cells[colid].Value;
 							}
 							// Clock time is stored as minutes since midnight, for example 13:45
-							// gives 825. The value is named msec but holds minutes.
-							msecval = val.Hour * 60 + val.Minute;
-							mySrc.myDataBlockSource.SetData(Level1, Level2, (uint)msecval);
+							// gives 825.
+							minuteval = val.Hour * 60 + val.Minute;
+							mySrc.myDataBlockSource.SetData(Level2, Level3, (uint)minuteval);
 
 						}
 
@@ -347,9 +347,9 @@ namespace NEO2G_programmer.NEOControl
 					else
 					{
 						Rows[Rcnt].Cells[colid].Value = null;
-						if (Level1 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level2 < mySrc.myDataBlockSource.blockItem.GetLength(1))
+						if (Level2 < mySrc.myDataBlockSource.blockItem.GetLength(0) && Level3 < mySrc.myDataBlockSource.blockItem.GetLength(1))
 						{
-							mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+							mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 						}
 					}
 
@@ -367,16 +367,16 @@ namespace NEO2G_programmer.NEOControl
 						colid = Ccnt + 1;
 						if (DeleteRow >= 0 && DeleteRow < mySrc.myGridLineHeader.Count)
 						{
-							Level1 = mySrc.myGridLineHeader[DeleteRow].level2;
+							Level2 = mySrc.myGridLineHeader[DeleteRow].level2;
 						}
 						else
 						{
-							Level1 = DeleteRow + 1;
+							Level2 = DeleteRow + 1;
 						}
-						Level2 = mySrc.myGridColumnHeader[Ccnt].level3;
+						Level3 = mySrc.myGridColumnHeader[Ccnt].level3;
 						try
 						{
-							mySrc.myDataBlockSource.blockItem[Level1, Level2].valid = false;
+							mySrc.myDataBlockSource.blockItem[Level2, Level3].valid = false;
 						}
 						catch (Exception) { }
 					}
@@ -388,13 +388,13 @@ namespace NEO2G_programmer.NEOControl
 		}
 		void ParameterDataGridView_DataError(object sender, DataGridViewDataErrorEventArgs anError)
 		{
-			ParameterDataGridView tmpGrid = (ParameterDataGridView) sender;
+			ParameterDataGridView grid = (ParameterDataGridView) sender;
 			string errmsg = "";
 			// Any combo box value that is not in the item list ends the whole application after
 			// the message is shown.
 			if (anError.Exception.Message.Length >= 24 && anError.Exception.Message.Substring(0, 24).Equals("DataGridViewComboBoxCell"))
 			{
-				errmsg = Language.Language.TR("Combobox in column '" + this.Columns[anError.ColumnIndex].HeaderText.ToString() + "' does not contain value '" + tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value + "'");
+				errmsg = Language.Language.TR("Combobox in column '" + this.Columns[anError.ColumnIndex].HeaderText.ToString() + "' does not contain value '" + grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value + "'");
 				errmsg += System.Environment.NewLine;
 				SimpleMessageBox.myShow(Program.myMainForm, errmsg, "", SimpleMessageBox.SMessType.OK);
 				Application.Exit();
@@ -404,13 +404,13 @@ namespace NEO2G_programmer.NEOControl
 			int anErrorVal = 0;
 			errmsg = Language.Language.TR("Input value was not in a correct format '" + anErrorVal + "'");
 			errmsg += System.Environment.NewLine;
-			Type ftype = tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ValueType;
+			Type ftype = grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ValueType;
 			string name = ftype.FullName;
 			if (name != "System.String")
 			{
 				// For non-string cells the bad value is replaced with its type's zero (00:00 for
 				// a time), so the cell holds a value of its type again.
-				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = Activator.CreateInstance(ftype);
+				grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].Value = Activator.CreateInstance(ftype);
 			}
 			switch (name)
 			{
@@ -438,8 +438,8 @@ namespace NEO2G_programmer.NEOControl
 			SimpleMessageBox.myShow(Program.myMainForm, errmsg, "", SimpleMessageBox.SMessType.OK);
 			if (anError.Exception is System.Data.ConstraintException)
 			{
-				tmpGrid.Rows[anError.RowIndex].ErrorText = "an error";
-				tmpGrid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ErrorText = "an error";
+				grid.Rows[anError.RowIndex].ErrorText = "an error";
+				grid.Rows[anError.RowIndex].Cells[anError.ColumnIndex].ErrorText = "an error";
 				anError.ThrowException = false;
 			}
 		}
@@ -502,19 +502,19 @@ namespace NEO2G_programmer.NEOControl
 			// cell. The paste is clipped at the grid's right and bottom edges.
 			if (e.KeyCode == Keys.V && e.Modifiers == Keys.Control)
 			{
-				PerformCopyCellsCommand(e);
+				PerformPasteCellsCommand(e);
 			}
 
 			else if (e.KeyCode == Keys.Delete)
 			{
-				bool row0 = true;
+				bool onlyLabelColumn = true;
 				foreach (DataGridViewCell cell in SelectedCells)
 				{
-					row0 &= (cell.ColumnIndex == 0);
+					onlyLabelColumn &= (cell.ColumnIndex == 0);
 				}
 				// When only the label column is selected and the table size can vary, Delete
 				// removes rows. Otherwise it clears the selected cells.
-				if (row0 == true && mySrc.MinGridSize < mySrc.MaxGridSize)
+				if (onlyLabelColumn == true && mySrc.MinGridSize < mySrc.MaxGridSize)
 				{
 					PerformDeleteRowsCommand();
 				}
@@ -525,11 +525,11 @@ namespace NEO2G_programmer.NEOControl
 			}
 			base.OnKeyDown(e);
 		}
-		private void PerformCopyCellsCommand(KeyEventArgs e)
+		private void PerformPasteCellsCommand(KeyEventArgs e)
 		{
 			//We split up each row
 			char[] lineDelimiters = new char[] { '\r', '\n' };
-			char[] rowDelimiters = new char[] { '\t' };
+			char[] cellDelimiters = new char[] { '\t' };
 
 			String clipText = (String)Clipboard.GetDataObject().GetData(DataFormats.Text);
 			if (clipText == null)
@@ -547,14 +547,14 @@ namespace NEO2G_programmer.NEOControl
 			//We loop through each line, splitting it up into separate cell values. 
 			for (int lineIndex = 0; lineIndex < Math.Min(lines.Length, Rows.Count - rowIndex); lineIndex++)
 			{
-				String[] rows = lines[lineIndex].Split(rowDelimiters);
+				String[] cells = lines[lineIndex].Split(cellDelimiters);
 
 				//We loop through each cell value and translate it into a .Net object, ready to insert it into our cell. 
-				for (int cellIndex = 0; cellIndex < Math.Min(rows.Length, Columns.Count - columnIndex); cellIndex++)
+				for (int cellIndex = 0; cellIndex < Math.Min(cells.Length, Columns.Count - columnIndex); cellIndex++)
 				{
 					int colIndex = columnIndex + cellIndex;
 					int rIndex = rowIndex + lineIndex;
-					string value = rows[cellIndex];
+					string value = cells[cellIndex];
 					// Only text box columns are filled. A value is skipped if it is longer than
 					// MaxInputLength or fails the parse for the cell type, so the cell keeps its
 					// old content.
