@@ -72,8 +72,8 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public void ReadData(ref ConfigData myConfigData, ref string line, int rowcnt, int bc, bool bd, ref int st)
         {
-            ushort a = 0;
-            ushort b = 0;
+            ushort typeCode = 0;
+            ushort length = 0;
 
             // Common header fields are read first so st points at the block number afterwards.
             ReadData(line, rowcnt, ref st);
@@ -101,11 +101,11 @@ namespace NEO2G_programmer.NEO
                 {
                     // Each column takes four hex digits: two for the type code, then two for the
                     // length. With 2 parameters that is 8 digits after the counts.
-                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out a);
+                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out typeCode);
                     myConfigData.AddCRCData(line.Substring(st, 2));
                     st = st + 2;
 
-                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out b);
+                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out length);
                     myConfigData.AddCRCData(line.Substring(st, 2));
                     st = st + 2;
 
@@ -113,78 +113,78 @@ namespace NEO2G_programmer.NEO
                     // uniform.
                     for (ushort i = 1; i <= nrOfItem; i++)
                     {
-                        switch (a) // DataType
+                        switch (typeCode) // DataType
                         {
                             case 0x03: // UINT
                                 blockItem[i, j] = new ConfigDataUInt32();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 // The first pass also fills row 0 with the template that AddData
                                 // checks lengths against.
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataUInt32();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x04: // SINT
                                 blockItem[i, j] = new ConfigDataSInt32();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataSInt32();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x05: // BOOL
                                 blockItem[i, j] = new ConfigDataBool();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataBool();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x06: // STRING
                                 blockItem[i, j] = new ConfigDataString();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataString();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x07: // DATA/TIME
                                 blockItem[i, j] = new ConfigDataRTC();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataRTC();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x08: // FLOAT
                                 blockItem[i, j] = new ConfigDataFloat();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataFloat();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             default:
                                 // Not valid
-                                throw new Exception("Wrong type in block definition, '" + a + "' on row " + rowcnt + ", line '" + line);
+                                throw new Exception("Wrong type in block definition, '" + typeCode + "' on row " + rowcnt + ", line '" + line);
                         }
 
                         // Each cell records its own address (block, row, column) so it can later
