@@ -206,11 +206,11 @@ namespace NEO2G_programmer.NEO
         public bool AddData(ref ConfigDataLev newItem, ref string line, int rowcnt)
         {
             string s;
-            bool b = false;
+            bool isSuperAdmin = false;
 
             if (PassWord.GetAccessRight() == PassWord.AccessRightType.SUPERADMIN)
             {
-                b = true;
+                isSuperAdmin = true;
             }
 
             //
@@ -264,7 +264,7 @@ namespace NEO2G_programmer.NEO
 
             if (blockItem[newItem.level2, newItem.level3].dataType != newItem.dataType)
             {
-                if (!b)
+                if (!isSuperAdmin)
                 {
                     throw new Exception("The parameter is a different type than the type defined in block data");
                 }
