@@ -393,8 +393,8 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool SetDataExpandrow()
         {
-            long i1;
-            long i2;
+            long newRow;
+            long columnCount;
             ConfigDataLev[,] tmp = null;
 
             tmp = new ConfigDataLev[blockItem.GetLongLength(0) + 1, blockItem.GetLongLength(1)];
@@ -413,56 +413,56 @@ namespace NEO2G_programmer.NEO
 
             blockItem = tmp;
 
-            i1 = (blockItem.GetLongLength(0) - 1);
-            if (i1 > 0)
+            newRow = (blockItem.GetLongLength(0) - 1);
+            if (newRow > 0)
             {
-                i2 = blockItem.GetLongLength(1);
-                for (int j = 0; j < i2; j++)
+                columnCount = blockItem.GetLongLength(1);
+                for (int j = 0; j < columnCount; j++)
                 {
                     // The copy first gives the new row the previous row's objects so their types
                     // can be read; the switch then replaces every column except 0 with a new
                     // object, so rows do not share instances.
-                    blockItem[i1, j] = blockItem[i1 - 1, j];
+                    blockItem[newRow, j] = blockItem[newRow - 1, j];
                 }
 
-                for (int j = 1; j < i2; j++)
+                for (int j = 1; j < columnCount; j++)
                 {
-                    switch (blockItem[i1, j].dataType)
+                    switch (blockItem[newRow, j].dataType)
                     {
                         case ConfigItemType.BOOL:
-                            blockItem[i1, j] = new ConfigDataBool();
+                            blockItem[newRow, j] = new ConfigDataBool();
                             break;
 
                         case ConfigItemType.FLOAT:
-                            blockItem[i1, j] = new ConfigDataFloat();
+                            blockItem[newRow, j] = new ConfigDataFloat();
                             break;
 
                         case ConfigItemType.RTC:
-                            blockItem[i1, j] = new ConfigDataRTC();
+                            blockItem[newRow, j] = new ConfigDataRTC();
                             break;
 
                         case ConfigItemType.SINT:
-                            blockItem[i1, j] = new ConfigDataSInt32();
+                            blockItem[newRow, j] = new ConfigDataSInt32();
                             break;
 
                         case ConfigItemType.STRING:
-                            blockItem[i1, j] = new ConfigDataString();
+                            blockItem[newRow, j] = new ConfigDataString();
                             break;
 
                         case ConfigItemType.UINT:
-                            blockItem[i1, j] = new ConfigDataUInt32();
+                            blockItem[newRow, j] = new ConfigDataUInt32();
                             break;
 
                         default:
                             throw new Exception("Wrong type in block definition, '" + blockItem[nrOfItem - 1, j].dataType + "'");
                     }
 
-                    blockItem[i1, j].blockData = true;
-                    blockItem[i1, j].lenght = blockItem[i1 - 1, j].lenght;
-                    blockItem[i1, j].level1 = blockNumber;
-                    blockItem[i1, j].level2 = (ushort)i1;
-                    blockItem[i1, j].level3 = (short)j;
-                    blockItem[i1, j].parameterGroup = blockItem[i1 - 1, j].parameterGroup;
+                    blockItem[newRow, j].blockData = true;
+                    blockItem[newRow, j].lenght = blockItem[newRow - 1, j].lenght;
+                    blockItem[newRow, j].level1 = blockNumber;
+                    blockItem[newRow, j].level2 = (ushort)newRow;
+                    blockItem[newRow, j].level3 = (short)j;
+                    blockItem[newRow, j].parameterGroup = blockItem[newRow - 1, j].parameterGroup;
                 }
             }
 
