@@ -395,23 +395,23 @@ namespace NEO2G_programmer.NEO
         {
             long newRow;
             long columnCount;
-            ConfigDataLev[,] tmp = null;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0) + 1, blockItem.GetLongLength(1)];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0) + 1, blockItem.GetLongLength(1)];
 
             for (int i = 0; i < blockItem.GetLongLength(0); i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
             newRow = (blockItem.GetLongLength(0) - 1);
             if (newRow > 0)
@@ -478,23 +478,23 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool RemoveLastRow()
         {
-            ConfigDataLev[,] tmp = null;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0) - 1, blockItem.GetLongLength(1)];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0) - 1, blockItem.GetLongLength(1)];
 
             for (int i = 0; i < blockItem.GetLongLength(0) - 1; i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
             nrOfItem--;
 
@@ -508,23 +508,23 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool ExpandParameter(short level3)
         {
-            ConfigDataLev[,] tmp = null;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0), level3 + 1];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0), level3 + 1];
 
             for (int i = 0; i < blockItem.GetLongLength(0); i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
             return true;
         }
