@@ -60,15 +60,15 @@ namespace NEO2G_programmer.NEO
             blockData = bd;
             lenght = bc;
 
-            int cw;
+            int value;
             // Any non-zero value, of the given byte count, means true; an unparsable field also
             // reads as false.
-            int.TryParse(line.Substring(st, (lenght * 2)), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out cw);
+            int.TryParse(line.Substring(st, (lenght * 2)), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out value);
             myConfigData.AddCRCData(line.Substring(st, (lenght * 2)));
 
             st = st + (lenght * 2);
 
-            if (cw== 0)
+            if (value== 0)
             {
                 val = false;
             }
@@ -150,8 +150,8 @@ namespace NEO2G_programmer.NEO
             }
 
             // Data
-            int a;
-            a = line.Length;
+            int dataStart;
+            dataStart = line.Length;
             if (val == true)
             {
                 line = line + "01";
@@ -161,7 +161,7 @@ namespace NEO2G_programmer.NEO
                 line = line + "00";
             }
             // Only the data byte goes into the checksum, not the address fields before it.
-            myConfigData.AddCRCData(line.Substring(a, 2));
+            myConfigData.AddCRCData(line.Substring(dataStart, 2));
 
 
             return true;
