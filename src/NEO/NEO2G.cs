@@ -64,7 +64,7 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool SaveConfigFile(string fileName = null)
         {
-            string oPrefix;
+            string codePrefix;
             string line;
 
             StreamWriter sr = null;
@@ -90,7 +90,7 @@ namespace NEO2G_programmer.NEO
 
             try
             {
-                oPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
+                codePrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
 
                 // handle block data first.
 
@@ -299,12 +299,12 @@ namespace NEO2G_programmer.NEO
                 // is overwritten.
                 sr = new StreamWriter(fileName, false, Encoding.ASCII);
 
-                sr.WriteLine(oPrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
+                sr.WriteLine(codePrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
 
                 line = "";
                 ConfigDataCheckSum.CreateData(ref myConfigData, ref line);
                 AddRowCC(ref line);
-                sr.WriteLine(oPrefix + line);
+                sr.WriteLine(codePrefix + line);
 
                 line = "";
                 // The version row is optional and is written only when CreateData reports that it
@@ -312,12 +312,12 @@ namespace NEO2G_programmer.NEO
                 if (ConfigDataVersion.CreateData(ref myConfigData, ref line))
                 {
                     AddRowCC(ref line);
-                    sr.WriteLine(oPrefix + line);
+                    sr.WriteLine(codePrefix + line);
                 }
 
                 foreach (string s in rows)
                 {
-                    sr.WriteLine(oPrefix + s);
+                    sr.WriteLine(codePrefix + s);
                 }
 
             }
@@ -383,9 +383,9 @@ namespace NEO2G_programmer.NEO
 
                 state = ReadFileState.START;
 
-                string oPrefix;
+                string codePrefix;
 
-                oPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
+                codePrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
                 string cPrefix;
                 cPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_COMMENT_LINE", "#");
                 string endLine;
@@ -420,12 +420,12 @@ namespace NEO2G_programmer.NEO
 
                         // Lines are trimmed first, so leading whitespace before the prefix is
                         // accepted.
-                        if (line.StartsWith(oPrefix))
+                        if (line.StartsWith(codePrefix))
                         {
                             // cntValue is a cursor into the current line and restarts at 0 for
                             // every row.
                             cntValue = 0;
-                            line = line.Substring(oPrefix.Length);
+                            line = line.Substring(codePrefix.Length);
 
                             switch (state)
                             {
