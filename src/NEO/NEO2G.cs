@@ -67,7 +67,7 @@ namespace NEO2G_programmer.NEO
             string codePrefix;
             string line;
 
-            StreamWriter sr = null;
+            StreamWriter sw = null;
 
             List<string> rows = new List<string>();
 
@@ -297,14 +297,14 @@ namespace NEO2G_programmer.NEO
                 // The output is opened only after every row has been built, so an early false
                 // return leaves an existing file untouched. Writing is ASCII, and an existing file
                 // is overwritten.
-                sr = new StreamWriter(fileName, false, Encoding.ASCII);
+                sw = new StreamWriter(fileName, false, Encoding.ASCII);
 
-                sr.WriteLine(codePrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
+                sw.WriteLine(codePrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
 
                 line = "";
                 ConfigDataCheckSum.CreateData(ref myConfigData, ref line);
                 AddRowCC(ref line);
-                sr.WriteLine(codePrefix + line);
+                sw.WriteLine(codePrefix + line);
 
                 line = "";
                 // The version row is optional and is written only when CreateData reports that it
@@ -312,30 +312,30 @@ namespace NEO2G_programmer.NEO
                 if (ConfigDataVersion.CreateData(ref myConfigData, ref line))
                 {
                     AddRowCC(ref line);
-                    sr.WriteLine(codePrefix + line);
+                    sw.WriteLine(codePrefix + line);
                 }
 
                 foreach (string s in rows)
                 {
-                    sr.WriteLine(codePrefix + s);
+                    sw.WriteLine(codePrefix + s);
                 }
 
             }
             catch (Exception e)
             {
                 LogFile.AddToLogFile("When writing to the NEO 2G file " + fileName + Environment.NewLine + "The follwing error occured " + Environment.NewLine + e.ToString() + Environment.NewLine);
-                if (sr != null)
+                if (sw != null)
                 {
-                    sr.Close();
+                    sw.Close();
                 }
-                sr = null;
+                sw = null;
                 return false;
             }
-            if (sr != null)
+            if (sw != null)
             {
-                sr.Close();
+                sw.Close();
             }
-            sr = null;
+            sw = null;
 
             LogFile.AddToLogFile("Writing config file OK" + Environment.NewLine);
             return true;
