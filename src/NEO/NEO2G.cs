@@ -360,7 +360,7 @@ namespace NEO2G_programmer.NEO
             int rowcnt = 0;
             string line;
             int cntValue;
-            int cntType;
+            int byteCount;
             int blockType;
             int rowType;
 
@@ -455,7 +455,7 @@ namespace NEO2G_programmer.NEO
                                         // A bad checksum or malformed row ends the load at once;
                                         // row numbers in the log count every line, comment and
                                         // blank lines included.
-                                        if (!CheckRowCC(ref line, rowcnt, ref cntValue, out cntType, out blockType, out rowType))
+                                        if (!CheckRowCC(ref line, rowcnt, ref cntValue, out byteCount, out blockType, out rowType))
                                         {
                                             sr.Close();
                                             return false;
@@ -500,7 +500,7 @@ namespace NEO2G_programmer.NEO
                                             case 3: // unsigned integer
                                                 {
                                                     ConfigDataUInt32 ci = new ConfigDataUInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
 
 
@@ -509,35 +509,35 @@ namespace NEO2G_programmer.NEO
                                             case 4: // signed integer
                                                 {
                                                     ConfigDataSInt32 ci = new ConfigDataSInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 5: // bool
                                                 {
                                                     ConfigDataBool ci = new ConfigDataBool();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 6: // string
                                                 {
                                                     ConfigDataString ci = new ConfigDataString();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 7:  // RTC
                                                 {
                                                     ConfigDataRTC ci = new ConfigDataRTC();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 8:  // float
                                                 {
                                                     ConfigDataFloat ci = new ConfigDataFloat();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
@@ -548,7 +548,7 @@ namespace NEO2G_programmer.NEO
 
                                                 {
                                                     ConfigDataBlock cd = new ConfigDataBlock();
-                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
                                                     myConfigData.Add(cd, ref line, rowcnt);
                                                 }
                                                 break;
