@@ -359,7 +359,7 @@ namespace NEO2G_programmer.NEO
 
             int rowcnt = 0;
             string line;
-            int cntValue;
+            int position;
             int byteCount;
             int blockType;
             int rowType;
@@ -378,7 +378,7 @@ namespace NEO2G_programmer.NEO
                 fileLenght = 0;
                 rowcnt = 1;
                 line = "";
-                cntValue = 0;
+                position = 0;
                 eof = false;
 
                 state = ReadFileState.START;
@@ -422,9 +422,9 @@ namespace NEO2G_programmer.NEO
                         // accepted.
                         if (line.StartsWith(codePrefix))
                         {
-                            // cntValue is a cursor into the current line and restarts at 0 for
+                            // position is a cursor into the current line and restarts at 0 for
                             // every row.
-                            cntValue = 0;
+                            position = 0;
                             line = line.Substring(codePrefix.Length);
 
                             switch (state)
@@ -450,12 +450,12 @@ namespace NEO2G_programmer.NEO
                                         bool blockData;
 
 
-                                        cntValue = 0;
+                                        position = 0;
 
                                         // A bad checksum or malformed row ends the load at once;
                                         // row numbers in the log count every line, comment and
                                         // blank lines included.
-                                        if (!CheckRowCC(ref line, rowcnt, ref cntValue, out byteCount, out blockType, out rowType))
+                                        if (!CheckRowCC(ref line, rowcnt, ref position, out byteCount, out blockType, out rowType))
                                         {
                                             sr.Close();
                                             return false;
@@ -477,7 +477,7 @@ namespace NEO2G_programmer.NEO
                                                     UInt32 checkSumValue;
                                                     int checkSumLenght;
 
-                                                    checkSum.ReadData(ref line, rowcnt, ref cntValue, out checkSumValue, out checkSumLenght);
+                                                    checkSum.ReadData(ref line, rowcnt, ref position, out checkSumValue, out checkSumLenght);
 
 
                                                     myConfigData.Add(checkSum, ref line, rowcnt);
@@ -491,7 +491,7 @@ namespace NEO2G_programmer.NEO
                                             case 2:
                                                 {
                                                     ConfigDataVersion version = new ConfigDataVersion();
-                                                    version.ReadData(ref myConfigData, ref line, rowcnt, ref cntValue);
+                                                    version.ReadData(ref myConfigData, ref line, rowcnt, ref position);
 
                                                     myConfigData.Add(version, ref line, rowcnt);
 
@@ -500,7 +500,7 @@ namespace NEO2G_programmer.NEO
                                             case 3: // unsigned integer
                                                 {
                                                     ConfigDataUInt32 ci = new ConfigDataUInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
 
 
@@ -509,35 +509,35 @@ namespace NEO2G_programmer.NEO
                                             case 4: // signed integer
                                                 {
                                                     ConfigDataSInt32 ci = new ConfigDataSInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 5: // bool
                                                 {
                                                     ConfigDataBool ci = new ConfigDataBool();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 6: // string
                                                 {
                                                     ConfigDataString ci = new ConfigDataString();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 7:  // RTC
                                                 {
                                                     ConfigDataRTC ci = new ConfigDataRTC();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 8:  // float
                                                 {
                                                     ConfigDataFloat ci = new ConfigDataFloat();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
@@ -548,7 +548,7 @@ namespace NEO2G_programmer.NEO
 
                                                 {
                                                     ConfigDataBlock cd = new ConfigDataBlock();
-                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref cntValue);
+                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(cd, ref line, rowcnt);
                                                 }
                                                 break;
@@ -602,7 +602,7 @@ namespace NEO2G_programmer.NEO
                         {
                             ConfigDataComment cdc = new ConfigDataComment();
                             line = line.Substring(cPrefix.Length);
-                            cdc.ReadData(line, ref cntValue);
+                            cdc.ReadData(line, ref position);
 
                             myConfigData.Add(cdc, ref line, rowcnt);
                         }
@@ -1826,10 +1826,10 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public ConfigDataTop ChangeConfigData(ref ConfigDataTop configItem, NEOProgrammerConfiguration.ProgrammerDataParameters parameterItem)
         {
-            int cntValue = 0;
+            int position = 0;
             int rowcnt = 0;
             string line = "";
-            cntValue = 0;
+            position = 0;
             line = string.Copy(configItem.OriginalLine);
 
             int bc;
@@ -1838,7 +1838,7 @@ namespace NEO2G_programmer.NEO
 
             // Row number 0 is passed in only for log messages; the byte read from bt decides which
             // path is taken.
-            CheckRowCC(ref line, rowcnt, ref cntValue, out bc, out bt, out rt);
+            CheckRowCC(ref line, rowcnt, ref position, out bc, out bt, out rt);
 
             bool isBlockData = false;
             if (bt == 1)
@@ -1909,10 +1909,10 @@ namespace NEO2G_programmer.NEO
                                 " " + Language.Language.TR("to") + " " + parameterItem.parameterType);
                                 if (cb.blockItem[parameterItem.level2, parameterItem.level3] != null)
                                 {
-                                    cntValue = 0;
+                                    position = 0;
 
                                     line = string.Copy(cb.blockItem[parameterItem.level2, parameterItem.level3].OriginalLine);
-                                    CheckRowCC(ref line, rowcnt, ref cntValue, out bc, out bt, out rt);
+                                    CheckRowCC(ref line, rowcnt, ref position, out bc, out bt, out rt);
 
                                     // The block declaration is updated before the slot is
                                     // replaced, so both refer to the same new item.
