@@ -1092,13 +1092,13 @@ namespace NEO2G_programmer.NEO
             const uint FILE_SHARE_READ = 0x00000001;
             const uint OPEN_EXISTING = 3;
 
-            FileInfo fy = new FileInfo(fileName);
+            FileInfo fileInfo = new FileInfo(fileName);
 
-            DirectoryInfo di = new DirectoryInfo(fy.Directory.FullName);
+            DirectoryInfo di = new DirectoryInfo(fileInfo.Directory.FullName);
             di.Refresh();
 
-            String ndfn = di.FullName + Utilities.Persistent.GetValue("NEO_2G_CONFIG_FILE_NAME", "");
-            if (fileName.Equals(ndfn))
+            String deviceFilePath = di.FullName + Utilities.Persistent.GetValue("NEO_2G_CONFIG_FILE_NAME", "");
+            if (fileName.Equals(deviceFilePath))
             {
                 // Builds a raw-volume path from the directory: "\\.\" plus, for example, "E:\",
                 // with the trailing backslash cut off, which gives "\\.\E:".
