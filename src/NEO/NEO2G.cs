@@ -1116,7 +1116,7 @@ namespace NEO2G_programmer.NEO
                     // inside Int32, so passing only the low 32 bits with a high part of 0 is
                     // enough.
                     double startPosition = skipSectors * sectorSize;
-                    Int32 bytesToRead = Int32.Parse(sectorSize.ToString());
+                    Int32 bytesToRead = sectorSize;
                     Int32 distanceToMoveHigh = 0;
                     byte[] XBuffer = new byte[bytesToRead];
                     Int32 XBytesRead = 0;
