@@ -2202,7 +2202,7 @@ namespace NEO2G_programmer.NEO
                     }
                     break;
                 case ConfigDataTop.ConfigItemType.FLOAT:
-                    result = (float)((ConfigDataFloat)parameter).val;
+                    result = ((ConfigDataFloat)parameter).val;
                     break;
                 case ConfigDataTop.ConfigItemType.UINT:
                     result = (float)((ConfigDataUInt32)parameter).val;
