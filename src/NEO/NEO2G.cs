@@ -1060,9 +1060,7 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         private bool pathIsInNovoDevice(string fileName)
         {
-            DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
-
-            foreach(DriveInfo drive in drives)
+            foreach(DriveInfo drive in System.IO.DriveInfo.GetDrives())
             {
                 if (drive.IsReady
                         && DriveType.Removable == drive.DriveType
