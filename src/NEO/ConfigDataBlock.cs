@@ -72,8 +72,8 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public void ReadData(ref ConfigData myConfigData, ref string line, int rowcnt, int bc, bool bd, ref int st)
         {
-            ushort a = 0;
-            ushort b = 0;
+            ushort typeCode = 0;
+            ushort length = 0;
 
             // Common header fields are read first so st points at the block number afterwards.
             ReadData(line, rowcnt, ref st);
@@ -101,11 +101,11 @@ namespace NEO2G_programmer.NEO
                 {
                     // Each column takes four hex digits: two for the type code, then two for the
                     // length. With 2 parameters that is 8 digits after the counts.
-                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out a);
+                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out typeCode);
                     myConfigData.AddCRCData(line.Substring(st, 2));
                     st = st + 2;
 
-                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out b);
+                    ushort.TryParse(line.Substring(st, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out length);
                     myConfigData.AddCRCData(line.Substring(st, 2));
                     st = st + 2;
 
@@ -113,78 +113,78 @@ namespace NEO2G_programmer.NEO
                     // uniform.
                     for (ushort i = 1; i <= nrOfItem; i++)
                     {
-                        switch (a) // DataType
+                        switch (typeCode) // DataType
                         {
                             case 0x03: // UINT
                                 blockItem[i, j] = new ConfigDataUInt32();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 // The first pass also fills row 0 with the template that AddData
                                 // checks lengths against.
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataUInt32();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x04: // SINT
                                 blockItem[i, j] = new ConfigDataSInt32();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataSInt32();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x05: // BOOL
                                 blockItem[i, j] = new ConfigDataBool();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataBool();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x06: // STRING
                                 blockItem[i, j] = new ConfigDataString();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataString();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x07: // DATA/TIME
                                 blockItem[i, j] = new ConfigDataRTC();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
 
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataRTC();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             case 0x08: // FLOAT
                                 blockItem[i, j] = new ConfigDataFloat();
-                                blockItem[i, j].lenght = b;
+                                blockItem[i, j].lenght = length;
                                 if (i == 1)
                                 {
                                     blockItem[0, j] = new ConfigDataFloat();
-                                    blockItem[0, j].lenght = b;
+                                    blockItem[0, j].lenght = length;
                                 }
                                 break;
 
                             default:
                                 // Not valid
-                                throw new Exception("Wrong type in block definition, '" + a + "' on row " + rowcnt + ", line '" + line);
+                                throw new Exception("Wrong type in block definition, '" + typeCode + "' on row " + rowcnt + ", line '" + line);
                         }
 
                         // Each cell records its own address (block, row, column) so it can later
@@ -206,11 +206,11 @@ namespace NEO2G_programmer.NEO
         public bool AddData(ref ConfigDataLev newItem, ref string line, int rowcnt)
         {
             string s;
-            bool b = false;
+            bool isSuperAdmin = false;
 
             if (PassWord.GetAccessRight() == PassWord.AccessRightType.SUPERADMIN)
             {
-                b = true;
+                isSuperAdmin = true;
             }
 
             //
@@ -264,7 +264,7 @@ namespace NEO2G_programmer.NEO
 
             if (blockItem[newItem.level2, newItem.level3].dataType != newItem.dataType)
             {
-                if (!b)
+                if (!isSuperAdmin)
                 {
                     throw new Exception("The parameter is a different type than the type defined in block data");
                 }
@@ -393,76 +393,76 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool SetDataExpandrow()
         {
-            long i1;
-            long i2;
-            ConfigDataLev[,] tmp = null;
+            long newRow;
+            long columnCount;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0) + 1, blockItem.GetLongLength(1)];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0) + 1, blockItem.GetLongLength(1)];
 
             for (int i = 0; i < blockItem.GetLongLength(0); i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
-            i1 = (blockItem.GetLongLength(0) - 1);
-            if (i1 > 0)
+            newRow = (blockItem.GetLongLength(0) - 1);
+            if (newRow > 0)
             {
-                i2 = blockItem.GetLongLength(1);
-                for (int j = 0; j < i2; j++)
+                columnCount = blockItem.GetLongLength(1);
+                for (int j = 0; j < columnCount; j++)
                 {
                     // The copy first gives the new row the previous row's objects so their types
                     // can be read; the switch then replaces every column except 0 with a new
                     // object, so rows do not share instances.
-                    blockItem[i1, j] = blockItem[i1 - 1, j];
+                    blockItem[newRow, j] = blockItem[newRow - 1, j];
                 }
 
-                for (int j = 1; j < i2; j++)
+                for (int j = 1; j < columnCount; j++)
                 {
-                    switch (blockItem[i1, j].dataType)
+                    switch (blockItem[newRow, j].dataType)
                     {
                         case ConfigItemType.BOOL:
-                            blockItem[i1, j] = new ConfigDataBool();
+                            blockItem[newRow, j] = new ConfigDataBool();
                             break;
 
                         case ConfigItemType.FLOAT:
-                            blockItem[i1, j] = new ConfigDataFloat();
+                            blockItem[newRow, j] = new ConfigDataFloat();
                             break;
 
                         case ConfigItemType.RTC:
-                            blockItem[i1, j] = new ConfigDataRTC();
+                            blockItem[newRow, j] = new ConfigDataRTC();
                             break;
 
                         case ConfigItemType.SINT:
-                            blockItem[i1, j] = new ConfigDataSInt32();
+                            blockItem[newRow, j] = new ConfigDataSInt32();
                             break;
 
                         case ConfigItemType.STRING:
-                            blockItem[i1, j] = new ConfigDataString();
+                            blockItem[newRow, j] = new ConfigDataString();
                             break;
 
                         case ConfigItemType.UINT:
-                            blockItem[i1, j] = new ConfigDataUInt32();
+                            blockItem[newRow, j] = new ConfigDataUInt32();
                             break;
 
                         default:
                             throw new Exception("Wrong type in block definition, '" + blockItem[nrOfItem - 1, j].dataType + "'");
                     }
 
-                    blockItem[i1, j].blockData = true;
-                    blockItem[i1, j].lenght = blockItem[i1 - 1, j].lenght;
-                    blockItem[i1, j].level1 = blockNumber;
-                    blockItem[i1, j].level2 = (ushort)i1;
-                    blockItem[i1, j].level3 = (short)j;
-                    blockItem[i1, j].parameterGroup = blockItem[i1 - 1, j].parameterGroup;
+                    blockItem[newRow, j].blockData = true;
+                    blockItem[newRow, j].lenght = blockItem[newRow - 1, j].lenght;
+                    blockItem[newRow, j].level1 = blockNumber;
+                    blockItem[newRow, j].level2 = (ushort)newRow;
+                    blockItem[newRow, j].level3 = (short)j;
+                    blockItem[newRow, j].parameterGroup = blockItem[newRow - 1, j].parameterGroup;
                 }
             }
 
@@ -478,23 +478,23 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool RemoveLastRow()
         {
-            ConfigDataLev[,] tmp = null;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0) - 1, blockItem.GetLongLength(1)];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0) - 1, blockItem.GetLongLength(1)];
 
             for (int i = 0; i < blockItem.GetLongLength(0) - 1; i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
             nrOfItem--;
 
@@ -508,23 +508,23 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool ExpandParameter(short level3)
         {
-            ConfigDataLev[,] tmp = null;
+            ConfigDataLev[,] newBlockItem = null;
 
-            tmp = new ConfigDataLev[blockItem.GetLongLength(0), level3 + 1];
+            newBlockItem = new ConfigDataLev[blockItem.GetLongLength(0), level3 + 1];
 
             for (int i = 0; i < blockItem.GetLongLength(0); i++)
             {
                 for (int j = 0; j < blockItem.GetLongLength(1); j++)
                 {
-                    tmp[i, j] = blockItem[i, j];
-                    if (tmp[i, j] != null)
+                    newBlockItem[i, j] = blockItem[i, j];
+                    if (newBlockItem[i, j] != null)
                     {
-                        tmp[i, j].blockData = true;
+                        newBlockItem[i, j].blockData = true;
                     }
                 }
             }
 
-            blockItem = tmp;
+            blockItem = newBlockItem;
 
             return true;
         }

@@ -64,10 +64,10 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public bool SaveConfigFile(string fileName = null)
         {
-            string oPrefix;
+            string codePrefix;
             string line;
 
-            StreamWriter sr = null;
+            StreamWriter sw = null;
 
             List<string> rows = new List<string>();
 
@@ -90,7 +90,7 @@ namespace NEO2G_programmer.NEO
 
             try
             {
-                oPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
+                codePrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
 
                 // handle block data first.
 
@@ -297,14 +297,14 @@ namespace NEO2G_programmer.NEO
                 // The output is opened only after every row has been built, so an early false
                 // return leaves an existing file untouched. Writing is ASCII, and an existing file
                 // is overwritten.
-                sr = new StreamWriter(fileName, false, Encoding.ASCII);
+                sw = new StreamWriter(fileName, false, Encoding.ASCII);
 
-                sr.WriteLine(oPrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
+                sw.WriteLine(codePrefix + Utilities.Persistent.GetValue("NEO_2G_CONFIG_START_LINE", "NEO2G_CONFIG"));
 
                 line = "";
                 ConfigDataCheckSum.CreateData(ref myConfigData, ref line);
                 AddRowCC(ref line);
-                sr.WriteLine(oPrefix + line);
+                sw.WriteLine(codePrefix + line);
 
                 line = "";
                 // The version row is optional and is written only when CreateData reports that it
@@ -312,30 +312,30 @@ namespace NEO2G_programmer.NEO
                 if (ConfigDataVersion.CreateData(ref myConfigData, ref line))
                 {
                     AddRowCC(ref line);
-                    sr.WriteLine(oPrefix + line);
+                    sw.WriteLine(codePrefix + line);
                 }
 
                 foreach (string s in rows)
                 {
-                    sr.WriteLine(oPrefix + s);
+                    sw.WriteLine(codePrefix + s);
                 }
 
             }
             catch (Exception e)
             {
                 LogFile.AddToLogFile("When writing to the NEO 2G file " + fileName + Environment.NewLine + "The follwing error occured " + Environment.NewLine + e.ToString() + Environment.NewLine);
-                if (sr != null)
+                if (sw != null)
                 {
-                    sr.Close();
+                    sw.Close();
                 }
-                sr = null;
+                sw = null;
                 return false;
             }
-            if (sr != null)
+            if (sw != null)
             {
-                sr.Close();
+                sw.Close();
             }
-            sr = null;
+            sw = null;
 
             LogFile.AddToLogFile("Writing config file OK" + Environment.NewLine);
             return true;
@@ -359,8 +359,8 @@ namespace NEO2G_programmer.NEO
 
             int rowcnt = 0;
             string line;
-            int cntValue;
-            int cntType;
+            int position;
+            int byteCount;
             int blockType;
             int rowType;
 
@@ -378,14 +378,14 @@ namespace NEO2G_programmer.NEO
                 fileLenght = 0;
                 rowcnt = 1;
                 line = "";
-                cntValue = 0;
+                position = 0;
                 eof = false;
 
                 state = ReadFileState.START;
 
-                string oPrefix;
+                string codePrefix;
 
-                oPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
+                codePrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_CODE_LINE", ":");
                 string cPrefix;
                 cPrefix = Utilities.Persistent.GetValue("NEO_2G_CONFIG_COMMENT_LINE", "#");
                 string endLine;
@@ -420,12 +420,12 @@ namespace NEO2G_programmer.NEO
 
                         // Lines are trimmed first, so leading whitespace before the prefix is
                         // accepted.
-                        if (line.StartsWith(oPrefix))
+                        if (line.StartsWith(codePrefix))
                         {
-                            // cntValue is a cursor into the current line and restarts at 0 for
+                            // position is a cursor into the current line and restarts at 0 for
                             // every row.
-                            cntValue = 0;
-                            line = line.Substring(oPrefix.Length);
+                            position = 0;
+                            line = line.Substring(codePrefix.Length);
 
                             switch (state)
                             {
@@ -450,12 +450,12 @@ namespace NEO2G_programmer.NEO
                                         bool blockData;
 
 
-                                        cntValue = 0;
+                                        position = 0;
 
                                         // A bad checksum or malformed row ends the load at once;
                                         // row numbers in the log count every line, comment and
                                         // blank lines included.
-                                        if (!CheckRowCC(ref line, rowcnt, ref cntValue, out cntType, out blockType, out rowType))
+                                        if (!CheckRowCC(ref line, rowcnt, ref position, out byteCount, out blockType, out rowType))
                                         {
                                             sr.Close();
                                             return false;
@@ -477,7 +477,7 @@ namespace NEO2G_programmer.NEO
                                                     UInt32 checkSumValue;
                                                     int checkSumLenght;
 
-                                                    checkSum.ReadData(ref line, rowcnt, ref cntValue, out checkSumValue, out checkSumLenght);
+                                                    checkSum.ReadData(ref line, rowcnt, ref position, out checkSumValue, out checkSumLenght);
 
 
                                                     myConfigData.Add(checkSum, ref line, rowcnt);
@@ -491,7 +491,7 @@ namespace NEO2G_programmer.NEO
                                             case 2:
                                                 {
                                                     ConfigDataVersion version = new ConfigDataVersion();
-                                                    version.ReadData(ref myConfigData, ref line, rowcnt, ref cntValue);
+                                                    version.ReadData(ref myConfigData, ref line, rowcnt, ref position);
 
                                                     myConfigData.Add(version, ref line, rowcnt);
 
@@ -500,7 +500,7 @@ namespace NEO2G_programmer.NEO
                                             case 3: // unsigned integer
                                                 {
                                                     ConfigDataUInt32 ci = new ConfigDataUInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
 
 
@@ -509,35 +509,35 @@ namespace NEO2G_programmer.NEO
                                             case 4: // signed integer
                                                 {
                                                     ConfigDataSInt32 ci = new ConfigDataSInt32();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 5: // bool
                                                 {
                                                     ConfigDataBool ci = new ConfigDataBool();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 6: // string
                                                 {
                                                     ConfigDataString ci = new ConfigDataString();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 7:  // RTC
                                                 {
                                                     ConfigDataRTC ci = new ConfigDataRTC();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
                                             case 8:  // float
                                                 {
                                                     ConfigDataFloat ci = new ConfigDataFloat();
-                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    ci.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(ci, ref line, rowcnt, blockData);
                                                 }
                                                 break;
@@ -548,7 +548,7 @@ namespace NEO2G_programmer.NEO
 
                                                 {
                                                     ConfigDataBlock cd = new ConfigDataBlock();
-                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, cntType, blockData, ref cntValue);
+                                                    cd.ReadData(ref myConfigData, ref line, rowcnt, byteCount, blockData, ref position);
                                                     myConfigData.Add(cd, ref line, rowcnt);
                                                 }
                                                 break;
@@ -602,7 +602,7 @@ namespace NEO2G_programmer.NEO
                         {
                             ConfigDataComment cdc = new ConfigDataComment();
                             line = line.Substring(cPrefix.Length);
-                            cdc.ReadData(line, ref cntValue);
+                            cdc.ReadData(line, ref position);
 
                             myConfigData.Add(cdc, ref line, rowcnt);
                         }
@@ -1060,9 +1060,7 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         private bool pathIsInNovoDevice(string fileName)
         {
-            DriveInfo[] drives = System.IO.DriveInfo.GetDrives();
-
-            foreach(DriveInfo drive in drives)
+            foreach(DriveInfo drive in System.IO.DriveInfo.GetDrives())
             {
                 if (drive.IsReady
                         && DriveType.Removable == drive.DriveType
@@ -1092,13 +1090,13 @@ namespace NEO2G_programmer.NEO
             const uint FILE_SHARE_READ = 0x00000001;
             const uint OPEN_EXISTING = 3;
 
-            FileInfo fy = new FileInfo(fileName);
+            FileInfo fileInfo = new FileInfo(fileName);
 
-            DirectoryInfo di = new DirectoryInfo(fy.Directory.FullName);
+            DirectoryInfo di = new DirectoryInfo(fileInfo.Directory.FullName);
             di.Refresh();
 
-            String ndfn = di.FullName + Utilities.Persistent.GetValue("NEO_2G_CONFIG_FILE_NAME", "");
-            if (fileName.Equals(ndfn))
+            String deviceFilePath = di.FullName + Utilities.Persistent.GetValue("NEO_2G_CONFIG_FILE_NAME", "");
+            if (fileName.Equals(deviceFilePath))
             {
                 // Builds a raw-volume path from the directory: "\\.\" plus, for example, "E:\",
                 // with the trailing backslash cut off, which gives "\\.\E:".
@@ -1116,7 +1114,7 @@ namespace NEO2G_programmer.NEO
                     // inside Int32, so passing only the low 32 bits with a high part of 0 is
                     // enough.
                     double startPosition = skipSectors * sectorSize;
-                    Int32 bytesToRead = Int32.Parse(sectorSize.ToString());
+                    Int32 bytesToRead = sectorSize;
                     Int32 distanceToMoveHigh = 0;
                     byte[] XBuffer = new byte[bytesToRead];
                     Int32 XBytesRead = 0;
@@ -1826,10 +1824,10 @@ namespace NEO2G_programmer.NEO
         /// </summary>
         public ConfigDataTop ChangeConfigData(ref ConfigDataTop configItem, NEOProgrammerConfiguration.ProgrammerDataParameters parameterItem)
         {
-            int cntValue = 0;
+            int position = 0;
             int rowcnt = 0;
             string line = "";
-            cntValue = 0;
+            position = 0;
             line = string.Copy(configItem.OriginalLine);
 
             int bc;
@@ -1838,7 +1836,7 @@ namespace NEO2G_programmer.NEO
 
             // Row number 0 is passed in only for log messages; the byte read from bt decides which
             // path is taken.
-            CheckRowCC(ref line, rowcnt, ref cntValue, out bc, out bt, out rt);
+            CheckRowCC(ref line, rowcnt, ref position, out bc, out bt, out rt);
 
             bool isBlockData = false;
             if (bt == 1)
@@ -1909,10 +1907,10 @@ namespace NEO2G_programmer.NEO
                                 " " + Language.Language.TR("to") + " " + parameterItem.parameterType);
                                 if (cb.blockItem[parameterItem.level2, parameterItem.level3] != null)
                                 {
-                                    cntValue = 0;
+                                    position = 0;
 
                                     line = string.Copy(cb.blockItem[parameterItem.level2, parameterItem.level3].OriginalLine);
-                                    CheckRowCC(ref line, rowcnt, ref cntValue, out bc, out bt, out rt);
+                                    CheckRowCC(ref line, rowcnt, ref position, out bc, out bt, out rt);
 
                                     // The block declaration is updated before the slot is
                                     // replaced, so both refer to the same new item.
@@ -2202,7 +2200,7 @@ namespace NEO2G_programmer.NEO
                     }
                     break;
                 case ConfigDataTop.ConfigItemType.FLOAT:
-                    result = (float)((ConfigDataFloat)parameter).val;
+                    result = ((ConfigDataFloat)parameter).val;
                     break;
                 case ConfigDataTop.ConfigItemType.UINT:
                     result = (float)((ConfigDataUInt32)parameter).val;
