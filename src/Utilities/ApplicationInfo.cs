@@ -76,8 +76,7 @@ namespace NEO2G_programmer.Utilities
         }
 
         /// <summary>
-        /// Same pattern as ProductName; the local named productAttribute holds the description
-        /// attribute.
+        /// Same pattern as ProductName.
         /// </summary>
         public static string Description
         {
@@ -92,10 +91,10 @@ namespace NEO2G_programmer.Utilities
                 if (attributes.Length > 0)
                 {
                     // Select the first one.
-                    AssemblyDescriptionAttribute productAttribute = (AssemblyDescriptionAttribute)attributes[0];
+                    AssemblyDescriptionAttribute descriptionAttribute = (AssemblyDescriptionAttribute)attributes[0];
 
                     // Return it.
-                    return productAttribute.Description;
+                    return descriptionAttribute.Description;
                 }
                 // If there was no Description attribute, return an empty string.
                 return "";
