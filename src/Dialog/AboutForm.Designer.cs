@@ -59,7 +59,7 @@ namespace NEO2G_programmer.Dialog
             this.CompanyNameLabel.Size = new System.Drawing.Size(79, 13);
             this.CompanyNameLabel.TabIndex = 1;
             this.CompanyNameLabel.Text = "CompanyName";
-            this.CompanyNameLabel.Click += new System.EventHandler(this.label1_Click);
+            this.CompanyNameLabel.Click += new System.EventHandler(this.CompanyNameLabel_Click);
             // 
             // CompanyAdress1Label
             // 

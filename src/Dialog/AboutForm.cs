@@ -39,7 +39,7 @@ namespace NEO2G_programmer.Dialog
             SetMyPosition(ref myParent);
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void CompanyNameLabel_Click(object sender, EventArgs e)
         {
 
         }
