@@ -65,11 +65,10 @@ namespace NEO2G_programmer.Dialog
 
         private void EmailLogButton_Click(object sender, EventArgs e)
         {
-            String mailSubject;
+            String mailtoUri;
 
-            // Despite its name, this variable holds the whole mailto URI, including the body that
-            // lists the paths the user should attach.
-            mailSubject = "mailto:" + CompanyEmailLabel.Text + "?subject=Logs from "+Uri.EscapeDataString(ApplicationNameLabel.Text)+ "&body=%0D%0A" +
+            // The whole mailto URI, including a body that lists the paths the user should attach.
+            mailtoUri = "mailto:" + CompanyEmailLabel.Text + "?subject=Logs from "+Uri.EscapeDataString(ApplicationNameLabel.Text)+ "&body=%0D%0A" +
                 Uri.EscapeDataString(Language.Language.TR("Add all the files in the this directory", "")) + " %0D%0A" +
                 Uri.EscapeDataString(Persistent.GetValue("LOG_FILE_PATH", "")) + "%0D%0A%0D%0A" +
                 Uri.EscapeDataString(Language.Language.TR("Add the following file to the email as well", "")) + " %0D%0A" +
@@ -78,16 +77,16 @@ namespace NEO2G_programmer.Dialog
             // The last configuration file is listed only when one has been recorded.
             if (Persistent.GetValue("NEO_2G_LAST_CONFIG_FILE", "").Length > 0)
             {
-                mailSubject = mailSubject + Uri.EscapeDataString(Language.Language.TR("If possible, add the following file to the email as well", "")) + " %0D%0A" +
+                mailtoUri = mailtoUri + Uri.EscapeDataString(Language.Language.TR("If possible, add the following file to the email as well", "")) + " %0D%0A" +
                                             Uri.EscapeDataString(Persistent.GetValue("NEO_2G_LAST_CONFIG_FILE", ""));
             }
 
-            System.Diagnostics.Process.Start(mailSubject);
+            System.Diagnostics.Process.Start(mailtoUri);
 
             LogFile.AddToLogFile("Trying to send an email with log files attached");
             // The full URI is logged, so the log shows exactly which paths were offered to the
             // user.
-            LogFile.AddToLogFile(mailSubject);
+            LogFile.AddToLogFile(mailtoUri);
         }
 
         private void OKButton_Click(object sender, EventArgs e)
