@@ -30,20 +30,20 @@ namespace NEO2G_programmer.Language
         public static bool SetLanguage()
         {
             System.IO.FileInfo selectedLanguageFile = null;
-            string withCulture = "";
+            string preferredLanguage = "";
 
-           string invariantCulture;
+           string platformCulture;
 
-            invariantCulture = Application.CurrentInputLanguage.Culture.ToString();
+            platformCulture = Application.CurrentInputLanguage.Culture.ToString();
         
             // A language saved earlier takes precedence over the culture of the input language.
-            withCulture = Persistent.GetValue("SELECT_LANGUAGE", invariantCulture);
+            preferredLanguage = Persistent.GetValue("SELECT_LANGUAGE", platformCulture);
 
         
             List<System.IO.FileInfo> fileList = LanguageFile.GetAllLanguageFile();
 
-            LogFile.AddToLogFile("Platform language: '" + invariantCulture + "'");
-            LogFile.AddToLogFile("Earlier selected language: '" + withCulture + "'");
+            LogFile.AddToLogFile("Platform language: '" + platformCulture + "'");
+            LogFile.AddToLogFile("Earlier selected language: '" + preferredLanguage + "'");
             LogFile.AddToLogFile("Available language files: " + fileList.Count());
             // List available language files
             foreach (System.IO.FileInfo availableLanguage in fileList)
@@ -62,7 +62,7 @@ namespace NEO2G_programmer.Language
             // Order of choice: the saved name, then a file whose first '-' part matches the
             // culture's first part, then "en-GB", then any "en-*" file, and finally the user's
             // pick. In each loop the last match wins.
-            selectedLanguageFile = LanguageFile.SelectLanguageFile(withCulture);
+            selectedLanguageFile = LanguageFile.SelectLanguageFile(preferredLanguage);
 
 
             if (selectedLanguageFile == null)
@@ -75,7 +75,7 @@ namespace NEO2G_programmer.Language
                 foreach (System.IO.FileInfo languageFile in fileList)
                 {
                     // Split separator used in CurrentCulture.Name  US-en or en-GB
-                    currentLanguage = invariantCulture.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries)[0];
+                    currentLanguage = platformCulture.Split(new char[] { '-' }, StringSplitOptions.RemoveEmptyEntries)[0];
 
 
                     // Split separator used in file name (language file)  no-NOR or NOR-no
