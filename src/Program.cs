@@ -23,23 +23,23 @@ namespace NEO2G_programmer
                 // -uninstall with second parameter = Product GUID for uninstall program 
                 if (args.Length > 1 && args[0] == "-uninstall")
                 {
-                    string p = "";
+                    string systemDirectory = "";
                     Process process = new Process();
 
                     //Find the system directory holding the uninstall program
-                    p = Environment.GetFolderPath(Environment.SpecialFolder.System);
+                    systemDirectory = Environment.GetFolderPath(Environment.SpecialFolder.System);
                     // Falls back to the SystemX86 folder if the System folder path is empty; if
                     // both are empty, nothing is deleted or started.
-                    if (p.Length < 1)
-                        p = Environment.GetFolderPath(Environment.SpecialFolder.SystemX86);
+                    if (systemDirectory.Length < 1)
+                        systemDirectory = Environment.GetFolderPath(Environment.SpecialFolder.SystemX86);
 
-                    if (p.Length > 0)
+                    if (systemDirectory.Length > 0)
                     {
                         // The settings file is deleted before msiexec starts, so it is gone even
                         // if the installer run is cancelled.
                         Persistent.Uninstall();
 
-                        process.StartInfo.FileName = p + Path.DirectorySeparatorChar + "msiexec";
+                        process.StartInfo.FileName = systemDirectory + Path.DirectorySeparatorChar + "msiexec";
                         // args[1] is appended unquoted, so it must be a single token such as the
                         // product code.
                         process.StartInfo.Arguments = "/x " + args[1];
