@@ -182,8 +182,8 @@ namespace NEO2G_programmer
 
         private void CheckProgrammerLanguage()
         {
-            String installDir = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String dataDir = installDir + Path.DirectorySeparatorChar;
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String dataDir = appDataPath + Path.DirectorySeparatorChar;
             String languageDir = dataDir + "Resource";
 
             if (System.IO.Directory.Exists(dataDir))
@@ -356,8 +356,8 @@ namespace NEO2G_programmer
             myNEO = new NEO.NEO(NEO.NEO.NEOType.NONE);
             NEO2G_programmer.Dialog.NeoUIProgressBar.AutoProgress(50, 3000);
             SetUpMyNeoInfoLabel(ref myExtraNEO);
-            String installDir = NEO2G_programmer.Utilities.Persistent.GetValue("DATA_DIR", "");
-            String configFileName = installDir + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
+            String appDataPath = NEO2G_programmer.Utilities.Persistent.GetValue("DATA_DIR", "");
+            String configFileName = appDataPath + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
             configFileName += NEO2G_programmer.Utilities.Persistent.GetValue("DefaultConfig", "NOVO std config.novo");
 
             if (LaunchUserConfigAtStartup == true)
@@ -2214,8 +2214,8 @@ namespace NEO2G_programmer
 
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String installDir = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String configFileName = installDir + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String configFileName = appDataPath + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
             configFileName += NEO2G_programmer.Utilities.Persistent.GetValue("DefaultConfig", "NOVO std config.novo");
 
             SetupNewUI(true);
@@ -2506,8 +2506,8 @@ namespace NEO2G_programmer
         }
             private void selectRegionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String resourceDirectory = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String defaultResourceDirectory = resourceDirectory + Path.DirectorySeparatorChar + "Resource";
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String defaultResourceDirectory = appDataPath + Path.DirectorySeparatorChar + "Resource";
             NEO2G_programmer.Dialog.SelectRegionForm newRegionForm = new NEO2G_programmer.Dialog.SelectRegionForm(NEO2G_programmer.Program.myMainForm);
 
             if (Directory.Exists(defaultResourceDirectory))
