@@ -2086,7 +2086,7 @@ namespace NEO2G_programmer
                             break;
                         case DBT_DEVICEREMOVECOMPLETE:
                             {
-                                DEV_BROADCAST_VOLUME extraNeo = (DEV_BROADCAST_VOLUME)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_VOLUME));
+                                DEV_BROADCAST_VOLUME removedVolume = (DEV_BROADCAST_VOLUME)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_VOLUME));
 
                                 if ((myNEO != null) && (myNEO.WhatNEOType == NEO.NEO.NEOType.NEO2G))
                                 {
