@@ -1386,27 +1386,27 @@ namespace NEO2G_programmer
                                     switch (myConfig.dataType)
                                     {
                                         case NEO.ConfigDataTop.ConfigItemType.SINT:
-                                            NEO.ConfigDataSInt32 tmpData = (NEO.ConfigDataSInt32)myConfig;
-                                            tmpData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataSInt32 sintData = (NEO.ConfigDataSInt32)myConfig;
+                                            sintData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((sintData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData.val = tmpData.val / (int)tmpData.scalingFactor;
+                                                sintData.val = sintData.val / (int)sintData.scalingFactor;
                                             }
                                             break;
                                         case NEO.ConfigDataTop.ConfigItemType.UINT:
-                                            NEO.ConfigDataUInt32 tmpData2 = (NEO.ConfigDataUInt32)myConfig;
-                                            tmpData2.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData2.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataUInt32 uintData = (NEO.ConfigDataUInt32)myConfig;
+                                            uintData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((uintData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData2.val = tmpData2.val / tmpData2.scalingFactor;
+                                                uintData.val = uintData.val / uintData.scalingFactor;
                                             }
                                             break;
                                         case NEO.ConfigDataTop.ConfigItemType.FLOAT:
-                                            NEO.ConfigDataFloat tmpData3 = (NEO.ConfigDataFloat)myConfig;
-                                            tmpData3.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData3.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataFloat floatData = (NEO.ConfigDataFloat)myConfig;
+                                            floatData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((floatData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData3.val = tmpData3.val / tmpData3.scalingFactor;
+                                                floatData.val = floatData.val / floatData.scalingFactor;
                                             }
                                             break;
                                     }
