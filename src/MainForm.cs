@@ -1673,10 +1673,10 @@ namespace NEO2G_programmer
                     break;
                 case NEO.ConfigDataTop.ConfigItemType.RTC:
                     retVal = new NEO.ConfigDataRTC();
-                    String tmp = (((NEO.ConfigDataRTC)dataToCopy).val);
-                    if (tmp != null)
+                    String rtcValue = (((NEO.ConfigDataRTC)dataToCopy).val);
+                    if (rtcValue != null)
                     {
-                       ((NEO.ConfigDataRTC)retVal).val = String.Copy(tmp);
+                       ((NEO.ConfigDataRTC)retVal).val = String.Copy(rtcValue);
                     }
                     else
                     {
@@ -1695,10 +1695,10 @@ namespace NEO2G_programmer
                     break;
                 case NEO.ConfigDataTop.ConfigItemType.STRING:
                     retVal = new NEO.ConfigDataString();
-                    String tmp2 = (((NEO.ConfigDataString)dataToCopy).val);
-                    if(tmp2 != null)
+                    String stringValue = (((NEO.ConfigDataString)dataToCopy).val);
+                    if(stringValue != null)
                     {
-                        ((NEO.ConfigDataString)retVal).val = String.Copy(tmp2);
+                        ((NEO.ConfigDataString)retVal).val = String.Copy(stringValue);
                     }
                     else
                     {
