@@ -1579,12 +1579,12 @@ namespace NEO2G_programmer
                                     if (tmpReadParameterBlock == null)
                                     {//Create new if it doesn't exist
                                         Int16 createPar = (Int16)parameter.level2;
-                                        Int16 cratePar = (Int16)tmpWriteParameterBlock.nrOfParameter;
-                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(createPar, cratePar);
+                                        Int16 nrOfParameter = (Int16)tmpWriteParameterBlock.nrOfParameter;
+                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(createPar, nrOfParameter);
                                         tmpReadParameterBlock.blockNumber = tmpWriteParameterBlock.blockNumber;
                                         tmpReadParameterBlock.parameterGroup = tmpWriteParameterBlock.parameterGroup;
                                         tmpReadParameterBlock.valid = true;
-                                        for(int i2 = 1; i2 != cratePar + 1; i2++)
+                                        for(int i2 = 1; i2 != nrOfParameter + 1; i2++)
                                         {
                                             tmpReadParameterBlock.DefineParameter(i2, tmpWriteParameterBlock.blockItem[1, i2].dataType, tmpWriteParameterBlock.blockItem[1, i2].lenght);
                                         }
