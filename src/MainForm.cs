@@ -1578,9 +1578,9 @@ namespace NEO2G_programmer
                                 {
                                     if (tmpReadParameterBlock == null)
                                     {//Create new if it doesn't exist
-                                        Int16 createPar = (Int16)parameter.level2;
+                                        Int16 nrOfItem = (Int16)parameter.level2;
                                         Int16 nrOfParameter = (Int16)tmpWriteParameterBlock.nrOfParameter;
-                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(createPar, nrOfParameter);
+                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(nrOfItem, nrOfParameter);
                                         tmpReadParameterBlock.blockNumber = tmpWriteParameterBlock.blockNumber;
                                         tmpReadParameterBlock.parameterGroup = tmpWriteParameterBlock.parameterGroup;
                                         tmpReadParameterBlock.valid = true;
