@@ -1542,12 +1542,12 @@ namespace NEO2G_programmer
                                 }
                                 else
                                 { 
-                                    String tmpstr = "";
+                                    String line = "";
                                     readParameter = CopyConfigDataParameter(writeParameter);
                                     readParameter.erase = false;
                                     if (readParameter != null)
                                     {
-                                        newConfig.Add(readParameter, ref tmpstr);
+                                        newConfig.Add(readParameter, ref line);
                                     }
                                 }
                                 
