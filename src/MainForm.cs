@@ -1537,7 +1537,7 @@ namespace NEO2G_programmer
                                     {//Do not copy if type is different
                                         continue;
                                     }
-                                    newConfig.myData[readIndex] = (NEO.ConfigDataTop)CopyConfigDataParameter(writeParameter);
+                                    newConfig.myData[readIndex] = CopyConfigDataParameter(writeParameter);
                                     newConfig.myData[readIndex].erase = false;
                                 }
                                 else
