@@ -1154,7 +1154,7 @@ namespace NEO2G_programmer
             {//We have current unit to check, the after value should be calculated from id
 
                 String invalidMsg = "ERROR: Translate Listbox, the parameter argument to translate is wrong for translate signal ";
-                if (myParameter.level2 == -3)
+                if (myParameter.level2 == (int)NEOProgrammerConfiguration.Programmer.PC_ParameterTable.grid)
                 {
                     invalidMsg = invalidMsg + myParameter.level1 + ".*." + myParameter.level3;
                 }
