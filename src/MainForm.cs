@@ -182,8 +182,8 @@ namespace NEO2G_programmer
 
         private void CheckProgrammerLanguage()
         {
-            String installDir = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String dataDir = installDir + Path.DirectorySeparatorChar;
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String dataDir = appDataPath + Path.DirectorySeparatorChar;
             String languageDir = dataDir + "Resource";
 
             if (System.IO.Directory.Exists(dataDir))
@@ -356,8 +356,8 @@ namespace NEO2G_programmer
             myNEO = new NEO.NEO(NEO.NEO.NEOType.NONE);
             NEO2G_programmer.Dialog.NeoUIProgressBar.AutoProgress(50, 3000);
             SetUpMyNeoInfoLabel(ref myExtraNEO);
-            String installDir = NEO2G_programmer.Utilities.Persistent.GetValue("DATA_DIR", "");
-            String configFileName = installDir + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
+            String appDataPath = NEO2G_programmer.Utilities.Persistent.GetValue("DATA_DIR", "");
+            String configFileName = appDataPath + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
             configFileName += NEO2G_programmer.Utilities.Persistent.GetValue("DefaultConfig", "NOVO std config.novo");
 
             if (LaunchUserConfigAtStartup == true)
@@ -1154,7 +1154,7 @@ namespace NEO2G_programmer
             {//We have current unit to check, the after value should be calculated from id
 
                 String invalidMsg = "ERROR: Translate Listbox, the parameter argument to translate is wrong for translate signal ";
-                if (myParameter.level2 == -3)
+                if (myParameter.level2 == (int)NEOProgrammerConfiguration.Programmer.PC_ParameterTable.grid)
                 {
                     invalidMsg = invalidMsg + myParameter.level1 + ".*." + myParameter.level3;
                 }
@@ -1386,27 +1386,27 @@ namespace NEO2G_programmer
                                     switch (myConfig.dataType)
                                     {
                                         case NEO.ConfigDataTop.ConfigItemType.SINT:
-                                            NEO.ConfigDataSInt32 tmpData = (NEO.ConfigDataSInt32)myConfig;
-                                            tmpData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataSInt32 sintData = (NEO.ConfigDataSInt32)myConfig;
+                                            sintData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((sintData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData.val = tmpData.val / (int)tmpData.scalingFactor;
+                                                sintData.val = sintData.val / (int)sintData.scalingFactor;
                                             }
                                             break;
                                         case NEO.ConfigDataTop.ConfigItemType.UINT:
-                                            NEO.ConfigDataUInt32 tmpData2 = (NEO.ConfigDataUInt32)myConfig;
-                                            tmpData2.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData2.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataUInt32 uintData = (NEO.ConfigDataUInt32)myConfig;
+                                            uintData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((uintData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData2.val = tmpData2.val / tmpData2.scalingFactor;
+                                                uintData.val = uintData.val / uintData.scalingFactor;
                                             }
                                             break;
                                         case NEO.ConfigDataTop.ConfigItemType.FLOAT:
-                                            NEO.ConfigDataFloat tmpData3 = (NEO.ConfigDataFloat)myConfig;
-                                            tmpData3.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
-                                            if ((tmpData3.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
+                                            NEO.ConfigDataFloat floatData = (NEO.ConfigDataFloat)myConfig;
+                                            floatData.scalingFactor = myTable.myGridColumnHeader[icol].scalingFactor;
+                                            if ((floatData.valid == true) && (myTable.myGridColumnHeader[icol].scalingFactor != 1))
                                             {
-                                                tmpData3.val = tmpData3.val / tmpData3.scalingFactor;
+                                                floatData.val = floatData.val / floatData.scalingFactor;
                                             }
                                             break;
                                     }
@@ -1537,17 +1537,17 @@ namespace NEO2G_programmer
                                     {//Do not copy if type is different
                                         continue;
                                     }
-                                    newConfig.myData[readIndex] = (NEO.ConfigDataTop)CopyConfigDataParameter(writeParameter);
+                                    newConfig.myData[readIndex] = CopyConfigDataParameter(writeParameter);
                                     newConfig.myData[readIndex].erase = false;
                                 }
                                 else
                                 { 
-                                    String tmpstr = "";
+                                    String line = "";
                                     readParameter = CopyConfigDataParameter(writeParameter);
                                     readParameter.erase = false;
                                     if (readParameter != null)
                                     {
-                                        newConfig.Add(readParameter, ref tmpstr);
+                                        newConfig.Add(readParameter, ref line);
                                     }
                                 }
                                 
@@ -1578,13 +1578,13 @@ namespace NEO2G_programmer
                                 {
                                     if (tmpReadParameterBlock == null)
                                     {//Create new if it doesn't exist
-                                        Int16 createPar = (Int16)parameter.level2;
-                                        Int16 cratePar = (Int16)tmpWriteParameterBlock.nrOfParameter;
-                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(createPar, cratePar);
+                                        Int16 nrOfItem = (Int16)parameter.level2;
+                                        Int16 nrOfParameter = (Int16)tmpWriteParameterBlock.nrOfParameter;
+                                        tmpReadParameterBlock = new NEO.ConfigDataBlock(nrOfItem, nrOfParameter);
                                         tmpReadParameterBlock.blockNumber = tmpWriteParameterBlock.blockNumber;
                                         tmpReadParameterBlock.parameterGroup = tmpWriteParameterBlock.parameterGroup;
                                         tmpReadParameterBlock.valid = true;
-                                        for(int i2 = 1; i2 != cratePar + 1; i2++)
+                                        for(int i2 = 1; i2 != nrOfParameter + 1; i2++)
                                         {
                                             tmpReadParameterBlock.DefineParameter(i2, tmpWriteParameterBlock.blockItem[1, i2].dataType, tmpWriteParameterBlock.blockItem[1, i2].lenght);
                                         }
@@ -1673,10 +1673,10 @@ namespace NEO2G_programmer
                     break;
                 case NEO.ConfigDataTop.ConfigItemType.RTC:
                     retVal = new NEO.ConfigDataRTC();
-                    String tmp = (((NEO.ConfigDataRTC)dataToCopy).val);
-                    if (tmp != null)
+                    String rtcValue = (((NEO.ConfigDataRTC)dataToCopy).val);
+                    if (rtcValue != null)
                     {
-                       ((NEO.ConfigDataRTC)retVal).val = String.Copy(tmp);
+                       ((NEO.ConfigDataRTC)retVal).val = String.Copy(rtcValue);
                     }
                     else
                     {
@@ -1695,10 +1695,10 @@ namespace NEO2G_programmer
                     break;
                 case NEO.ConfigDataTop.ConfigItemType.STRING:
                     retVal = new NEO.ConfigDataString();
-                    String tmp2 = (((NEO.ConfigDataString)dataToCopy).val);
-                    if(tmp2 != null)
+                    String stringValue = (((NEO.ConfigDataString)dataToCopy).val);
+                    if(stringValue != null)
                     {
-                        ((NEO.ConfigDataString)retVal).val = String.Copy(tmp2);
+                        ((NEO.ConfigDataString)retVal).val = String.Copy(stringValue);
                     }
                     else
                     {
@@ -2086,7 +2086,7 @@ namespace NEO2G_programmer
                             break;
                         case DBT_DEVICEREMOVECOMPLETE:
                             {
-                                DEV_BROADCAST_VOLUME extraNeo = (DEV_BROADCAST_VOLUME)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_VOLUME));
+                                DEV_BROADCAST_VOLUME removedVolume = (DEV_BROADCAST_VOLUME)Marshal.PtrToStructure(m.LParam, typeof(DEV_BROADCAST_VOLUME));
 
                                 if ((myNEO != null) && (myNEO.WhatNEOType == NEO.NEO.NEOType.NEO2G))
                                 {
@@ -2214,8 +2214,8 @@ namespace NEO2G_programmer
 
         private void newToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String installDir = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String configFileName = installDir + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String configFileName = appDataPath + Path.DirectorySeparatorChar + "Resource" + Path.DirectorySeparatorChar;
             configFileName += NEO2G_programmer.Utilities.Persistent.GetValue("DefaultConfig", "NOVO std config.novo");
 
             SetupNewUI(true);
@@ -2506,8 +2506,8 @@ namespace NEO2G_programmer
         }
             private void selectRegionToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String resourceDirectory = Utilities.Persistent.GetValue("DATA_DIR", "");
-            String defaultResourceDirectory = resourceDirectory + Path.DirectorySeparatorChar + "Resource";
+            String appDataPath = Utilities.Persistent.GetValue("DATA_DIR", "");
+            String defaultResourceDirectory = appDataPath + Path.DirectorySeparatorChar + "Resource";
             NEO2G_programmer.Dialog.SelectRegionForm newRegionForm = new NEO2G_programmer.Dialog.SelectRegionForm(NEO2G_programmer.Program.myMainForm);
 
             if (Directory.Exists(defaultResourceDirectory))
