@@ -157,13 +157,15 @@ namespace NEO2G_programmer.NEOControl
 		/// Adding stops once the row count, including the new-row placeholder, goes past
 		/// MaxGridSize. Mono raises no RowsAdded for the row the user adds, so it is labelled here,
 		/// and raises this as the new row is entered, so the new row is removed once that is done.
+		/// Its adding is cancelled first: Mono would otherwise keep it as being added and add no new
+		/// row when adding is allowed again.
 		/// </summary>
 		void ParameterDataGridView_RowCountChanged(object sender, EventArgs e)
 		{
 			ParameterDataGridView_RowsAdded(sender, new DataGridViewRowsAddedEventArgs(Rows.Count - 1, 1));
 			if (Rows != null && Rows.Count > mySrc.MaxGridSize)
 			{
-				BeginInvoke((MethodInvoker)delegate { this.AllowUserToAddRows = false; });
+				BeginInvoke((MethodInvoker)delegate { if (CurrentRow != null && CurrentRow.IsNewRow) CancelEdit(); this.AllowUserToAddRows = false; });
 			}
 
 		}

@@ -380,24 +380,44 @@ namespace NEO2G_programmer.Tests
             Assert.False(block.blockItem[2, 3].valid);
         }
 
-        // A grid filled to its maximum has no line for adding: its last line can be deleted, and
-        // lines can be added again.
-        [Fact]
-        public void LastLineOfFullGridIsDeleted()
+        // A grid filled to its maximum, by the file or by lines the user adds through the new
+        // line, has no line for adding: its last line can be deleted, the other lines keep their
+        // values, and lines can be added again.
+        [Theory]
+        [InlineData("0, 10", "100.1", "EU_NOVO std config.novo")]
+        [InlineData("0, 3", "100.*", null)]
+        public void LastLineOfFullGridIsDeleted(string lines, string header, string configuration)
         {
-            ProgrammerDataTab tab = VaryingGrid("0, 10", "100.1", "EU_NOVO std config.novo");
+            ProgrammerDataTab tab = VaryingGrid(lines, header, configuration);
             ConfigDataBlock block = tab.myTables.Single(t => t.ID == 30).myDataBlockSource;
-            ParameterTabView page = new ParameterTabView();
-            page.SetInformation(tab);
-            ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
-            Assert.Equal(10, grid.Rows.Count);
-            grid.Rows[9].Cells[0].Selected = true;
-            typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
-            Assert.True(grid.AllowUserToAddRows);
-            Leave(grid);
+            using (Form form = new Form())
+            {
+                TabControl tabs = new TabControl();
+                form.Controls.Add(tabs);
+                form.Show();
+                ParameterTabView page = new ParameterTabView();
+                page.SetInformation(tab);
+                tabs.Controls.Add(page);
+                ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
+                // Names typed one line below the other, into the new line too, until adding stops.
+                for (int row = 0; grid.AllowUserToAddRows; row++)
+                {
+                    grid.CurrentCell = grid.Rows[row].Cells[1];
+                    grid.BeginEdit(false);
+                    grid.EditingControl.Text = "N" + row;
+                    grid.EndEdit();
+                    Application.DoEvents();
+                }
+                string[] names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
+                grid.ClearSelection();
+                grid.Rows[names.Length - 1].Cells[0].Selected = true;
+                typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.True(grid.AllowUserToAddRows);
+                Leave(grid);
 
-            Assert.Equal(9, block.nrOfItem);
-            Assert.Equal("Service", ((ConfigDataString)block.blockItem[9, 1]).val);
+                Assert.Equal(names.Length - 1, block.nrOfItem);
+                Assert.Equal(names.Take(names.Length - 1), Enumerable.Range(1, names.Length - 1).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val));
+            }
         }
     }
 }
