@@ -359,11 +359,16 @@ namespace NEO2G_programmer.NEOControl
 			}
 
 			// Deleted rows are invalidated and then one trailing row is dropped from the block for
-			// each deleted row that it holds. This relies on deletes only ever removing the last rows.
+			// each deleted row that it holds, unless a line has been added again in its place. This
+			// relies on deletes only ever removing the last rows.
 			if(DeletedRowsIndices != null)
             {
                 foreach(int DeleteRow in DeletedRowsIndices)
                 {
+					if (DeleteRow < Rows.Count && Rows[DeleteRow].IsNewRow == false)
+					{
+						continue;
+					}
 					for (int Ccnt = 0; Ccnt < mySrc.myGridColumnHeader.Count; Ccnt++)
 					{
 						colid = Ccnt + 1;

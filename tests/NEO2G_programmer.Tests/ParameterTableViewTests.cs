@@ -382,7 +382,8 @@ namespace NEO2G_programmer.Tests
 
         // A grid filled to its maximum, by the file or by lines the user adds through the new
         // line, has no line for adding: its last line can be deleted, the other lines keep their
-        // values, and lines can be added again.
+        // values, and lines can be added again. A line typed where the last was deleted, before
+        // the grid is left, takes that item again.
         [Theory]
         [InlineData("0, 10", "100.1", "EU_NOVO std config.novo")]
         [InlineData("0, 3", "100.*", null)]
@@ -399,24 +400,36 @@ namespace NEO2G_programmer.Tests
                 page.SetInformation(tab);
                 tabs.Controls.Add(page);
                 ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
-                // Names typed one line below the other, into the new line too, until adding stops.
-                for (int row = 0; grid.AllowUserToAddRows; row++)
+                Action<int, string> type = (row, name) =>
                 {
                     grid.CurrentCell = grid.Rows[row].Cells[1];
                     grid.BeginEdit(false);
-                    grid.EditingControl.Text = "N" + row;
+                    grid.EditingControl.Text = name;
                     grid.EndEdit();
                     Application.DoEvents();
+                };
+                Action<int> delete = row =>
+                {
+                    grid.ClearSelection();
+                    grid.Rows[row].Cells[0].Selected = true;
+                    typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                };
+                Func<IEnumerable<string>> items = () => Enumerable.Range(1, block.nrOfItem).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val);
+                // Names typed one line below the other, into the new line too, until adding stops.
+                for (int row = 0; grid.AllowUserToAddRows; row++)
+                {
+                    type(row, "N" + row);
                 }
                 string[] names = grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[1].Value).ToArray();
-                grid.ClearSelection();
-                grid.Rows[names.Length - 1].Cells[0].Selected = true;
-                typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                delete(names.Length - 1);
                 Assert.True(grid.AllowUserToAddRows);
                 Leave(grid);
+                Assert.Equal(names.Take(names.Length - 1), items());
 
-                Assert.Equal(names.Length - 1, block.nrOfItem);
-                Assert.Equal(names.Take(names.Length - 1), Enumerable.Range(1, names.Length - 1).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val));
+                delete(names.Length - 2);
+                type(names.Length - 2, "Delta");
+                Leave(grid);
+                Assert.Equal(names.Take(names.Length - 2).Concat(new[] { "Delta" }), items());
             }
         }
     }
