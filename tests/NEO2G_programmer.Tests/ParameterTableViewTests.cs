@@ -82,6 +82,19 @@ namespace NEO2G_programmer.Tests
             typeof(ParameterDataGridView).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
         }
 
+        // As in MainForm.SetupProgrammerUI, the page joins the tab control of a shown window.
+        static ParameterTabView ShownPage(Form form, ProgrammerDataTab tab)
+        {
+            TabControl tabs = new TabControl();
+            form.Controls.Add(tabs);
+            form.Show();
+            ParameterTabView page = new ParameterTabView();
+            page.SetInformation(tab);
+            tabs.Controls.Add(page);
+            Application.DoEvents();
+            return page;
+        }
+
         // A configuration built in NEO2G, linked as MainForm links it, shown through
         // ParameterTabView.SetInformation.
         [Fact]
@@ -155,16 +168,9 @@ namespace NEO2G_programmer.Tests
                 }
             }
 
-            // As in MainForm.SetupProgrammerUI, the page joins the tab control of a shown window.
             using (Form form = new Form())
             {
-                TabControl tabs = new TabControl();
-                form.Controls.Add(tabs);
-                form.Show();
-                ParameterTabView page = new ParameterTabView();
-                page.SetInformation(tab);
-                tabs.Controls.Add(page);
-                Application.DoEvents();
+                ParameterTabView page = ShownPage(form, tab);
 
                 ParameterTableView view = (ParameterTableView)page.Controls[0];
                 TextBox speed = view.Controls.OfType<ParameterUNIT32TextBox>().Single();
@@ -393,12 +399,7 @@ namespace NEO2G_programmer.Tests
             ConfigDataBlock block = tab.myTables.Single(t => t.ID == 30).myDataBlockSource;
             using (Form form = new Form())
             {
-                TabControl tabs = new TabControl();
-                form.Controls.Add(tabs);
-                form.Show();
-                ParameterTabView page = new ParameterTabView();
-                page.SetInformation(tab);
-                tabs.Controls.Add(page);
+                ParameterTabView page = ShownPage(form, tab);
                 ParameterDataGridView grid = page.Controls[0].Controls.OfType<ParameterDataGridView>().Single();
                 Action<int, string> type = (row, name) =>
                 {
