@@ -82,6 +82,11 @@ namespace NEO2G_programmer.Tests
             typeof(ParameterDataGridView).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
         }
 
+        static void PressDelete(ParameterDataGridView grid)
+        {
+            typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+        }
+
         // As in MainForm.SetupProgrammerUI, the page joins the tab control of a shown window.
         static ParameterTabView ShownPage(Form form, ProgrammerDataTab tab)
         {
@@ -222,7 +227,7 @@ namespace NEO2G_programmer.Tests
                 Assert.True(name.KeyEntersEditMode(new KeyEventArgs(Keys.V)));
                 grid.ClearSelection();
                 name.Selected = true;
-                typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                PressDelete(grid);
                 Assert.Null(name.Value);
             }
         }
@@ -338,7 +343,7 @@ namespace NEO2G_programmer.Tests
             grid.Rows[2].Cells[1].Value = "Gamma";
             // A line added and deleted before the grid is left takes no item of the block with it.
             grid.Rows[3].Cells[0].Selected = true;
-            typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+            PressDelete(grid);
             Leave(grid);
 
             Assert.Equal(3, block.nrOfItem);
@@ -413,7 +418,7 @@ namespace NEO2G_programmer.Tests
                 {
                     grid.ClearSelection();
                     grid.Rows[row].Cells[0].Selected = true;
-                    typeof(ParameterDataGridView).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
+                    PressDelete(grid);
                 };
                 Func<IEnumerable<string>> items = () => Enumerable.Range(1, block.nrOfItem).Select(i => ((ConfigDataString)block.blockItem[i, 1]).val);
                 // Names typed one line below the other, into the new line too, until adding stops.
